@@ -1,0 +1,43 @@
+namespace CALRIRO.Devenv.Controls
+{
+    partial class EditEntityControl
+    {
+        /// <summary> 
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary> 
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            // 
+            // EditEntityControl
+            // 
+            this.Appearance = System.Windows.Forms.TabAppearance.FlatButtons;
+            this.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,11 @@
+namespace LORDATIA.Shared.Model
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class EntityConstants
+    {
+
+
+    }
+}
