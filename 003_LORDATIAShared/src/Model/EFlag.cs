@@ -13,6 +13,8 @@ namespace LORDATIA.Shared.Model
         IsLocked,
         WithoutTemplates,
         ReadOnlyTemplates,
-        AddablePK
+        AddablePK,
+        ExcludeObjectSupport,
+        NoTranslationInLanguageEditor
     }
 }

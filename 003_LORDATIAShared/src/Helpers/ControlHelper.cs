@@ -1,8 +1,9 @@
+using System.Reflection;
 using System.Windows.Forms;
 
-namespace CALRIRO.Devenv
+namespace LORDATIA.Shared.Helpers
 {
-    public static class Tools
+    public static class ControlHelper
     {
         /// <summary>
         /// Walks up the parent chain, because a child control's own Site can be null even when the
@@ -17,6 +18,15 @@ namespace CALRIRO.Devenv
                 return true;
 
             return IsDesignMode(control.Parent);
+        }
+
+        /// <summary>
+        /// Turns on the protected DoubleBuffered property, so large grids repaint without flicker.
+        /// </summary>
+        public static void SetDoubleBuffered(Control control)
+        {
+            typeof(Control).GetProperty("DoubleBuffered", BindingFlags.NonPublic | BindingFlags.Instance)
+                .SetValue(control, true, null);
         }
     }
 }
