@@ -55,6 +55,14 @@ namespace LORDATIA.Tests
         }
 
         /// <summary>
+        /// A designer field of a control or form, as the user sees it.
+        /// </summary>
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>
         /// Runs the action with a timer that closes each message box it opens, as a user would.
         /// </summary>
         public static T AnsweringMessageBoxes<T>(Func<T> action)

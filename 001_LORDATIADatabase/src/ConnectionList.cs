@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using LORDATIA.Database.Objects;
 using LORDATIA.Database.Objects.Connections;
-using LORDATIA.Shared.DataSource;
 
 namespace LORDATIA.Database
 {

@@ -236,7 +236,6 @@ namespace LORDATIA.Database.Controls
             // 
             // dataFields
             // 
-            this.dataFields.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
             this.dataFields.AutoSizeRowsMode = System.Windows.Forms.DataGridViewAutoSizeRowsMode.AllCells;
             this.dataFields.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dataFields.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
@@ -251,6 +250,7 @@ namespace LORDATIA.Database.Controls
             this.clnForeignKey,
             this.clnDefaultValue,
             this.clnDescription});
+            this.dataFields.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
             this.dataFields.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dataFields.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
             this.dataFields.Location = new System.Drawing.Point(0, 0);

@@ -16,6 +16,7 @@ namespace LORDATIA.Database.Controls
         /// stays disabled for its lifetime.
         /// </summary>
         private EDataViewState m_currentState = EDataViewState.NoConnection;
+        private bool m_resetting = false;
 
         public DataViewControl()
         {
@@ -24,7 +25,7 @@ namespace LORDATIA.Database.Controls
             // Columns are bound by property name because AutoGenerateColumns is turned off; these
             // names must match DatabaseField properties.
             clnName.DataPropertyName = "Name";
-            clnType.DataPropertyName = "Type";
+            clnType.DataPropertyName = "FieldType";
             clnMax.DataPropertyName = "Max";
             clnNotNull.DataPropertyName = "Nullable";
             clnPrimaryKey.DataPropertyName = "Key";
@@ -281,8 +282,13 @@ namespace LORDATIA.Database.Controls
                             {
 
                                 // Otherwise the list is reset so the user can pick another
-                                // connection.
+                                // connection. The reset selects the first connection again;
+                                // when that one refuses too, the list stays as it is.
+                                if (m_resetting)
+                                    break;
+                                m_resetting = true;
                                 this.changeStateTo(EDataViewState.NoConnection);
+                                m_resetting = false;
                                 break;
                             }
                         }

@@ -14,9 +14,10 @@ namespace LORDATIA.Database.Objects
 	public static class ConnectionFactory
 	{
 		/// <summary>
-		/// The config file is looked for next to the executable.
+		/// The config file is looked for next to the executable (the application's base folder,
+		/// which is the test assembly's folder when a test host runs the code).
 		/// </summary>
-		private static readonly string config = Directory.GetParent(Application.ExecutablePath).FullName + "/Database.config";
+		private static readonly string config = AppDomain.CurrentDomain.BaseDirectory + "/Database.config";
 		public static readonly ILog Logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
 		[XmlIgnore]
@@ -40,8 +41,8 @@ namespace LORDATIA.Database.Objects
 		{
 			try
 			{
-				// The file stream opened here is not closed after reading.
-				connections = (ConnectionList)serializer.Deserialize(File.OpenRead(config));
+				using (var stream = File.OpenRead(config))
+					connections = (ConnectionList)serializer.Deserialize(stream);
 			}
 			catch (FileNotFoundException)
 			{

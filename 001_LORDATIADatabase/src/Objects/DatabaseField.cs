@@ -178,7 +178,7 @@ namespace LORDATIA.Database.Objects
                 case "text":
                 case "varchar":
                 case "char":
-                    this.type = EFieldType.STRING;
+                    this.type = EFieldType.TYPE_STRING;
                     return;
 
                 case "int":
@@ -186,39 +186,39 @@ namespace LORDATIA.Database.Objects
                 case "int8":
                 case "int2":
                 case "bigint":
-                    this.type = EFieldType.INT;
+                    this.type = EFieldType.TYPE_INTEGER;
                     return;
 
                 case "timestamp":
                 case "interval":
-                    this.type = EFieldType.TIME;
+                    this.type = EFieldType.TYPE_TIME;
                     return;
 
                 case "bool":
                 case "tinyint":
-                    this.type = EFieldType.BOOL;
+                    this.type = EFieldType.TYPE_BOOLEAN;
                     return;
 
                 case "float":
                 case "float4":
                 case "double precision":
-                    this.type = EFieldType.FLOAT;
+                    this.type = EFieldType.TYPE_FLOAT;
                     return;
 
                 // A leading underscore marks a PostgreSQL array type, so "_int4" is an integer
                 // array.
                 case "_int4":
-                    this.type = EFieldType.COMPLEX;
+                    this.type = EFieldType.TYPE_ARRAY;
                     this.ComplexType = "int[]";
                     return;
 
                 case "_varchar":
-                    this.type = EFieldType.COMPLEX;
+                    this.type = EFieldType.TYPE_ARRAY;
                     this.ComplexType = "string[]";
                     return;
 
                 case "hstore":
-                    this.type = EFieldType.COMPLEX;
+                    this.type = EFieldType.TYPE_ARRAY;
                     this.ComplexType = "hstore";
                     return;
 

@@ -252,9 +252,8 @@ namespace LORDATIA.Database.Objects
                 }
                 else
                 {
-                    // TrimEnd removes any trailing 'I' and 'd' characters, not the exact suffix:
-                    // "authorId" gives "author", and "paidId" gives "pa".
-                    stAttribute.DbName = f.Name.TrimEnd("Id".ToCharArray());
+                    // The same prefix as the field list: "authorId" gives "author", "paidId" "paid".
+                    stAttribute.DbName = Inflector.GetInnerFieldPrefix(f.Name);
                     // Throws KeyNotFoundException when a foreign key column has no entry in
                     // relations, for example after LoadReferences wasn't called. Prefixed fields
                     // from related tables also come here if their own ForeignKey flag is set.
@@ -274,31 +273,31 @@ namespace LORDATIA.Database.Objects
                 {
                     switch (f.FieldType)
                     {
-                        case EFieldType.STRING:
-                        case EFieldType.INT:
-                        case EFieldType.FLOAT:
+                        case EFieldType.TYPE_STRING:
+                        case EFieldType.TYPE_INTEGER:
+                        case EFieldType.TYPE_FLOAT:
                             stAttribute.MaxValue = f.Max;
                             break;
                     }
                 }
 
-                stAttribute.Nullable = f.Nullable ? ENullableType.NULLABLE : ENullableType.NOT_NULLABLE;
+                stAttribute.Nullable = f.Nullable ? ENullableType.Yes : ENullableType.No;
 
-                // A nullable foreign key or string is reported as UNKNOWN instead of NULLABLE, and
-                // a key is always reported as NOT_NULLABLE whatever came before.
-                if (f.ForeignKey && stAttribute.Nullable.Equals(ENullableType.NULLABLE))
+                // A nullable foreign key or string is reported as CheckEmpty instead of Yes, and
+                // a key is always reported as No whatever came before.
+                if (f.ForeignKey && stAttribute.Nullable.Equals(ENullableType.Yes))
                 {
-                    stAttribute.Nullable = ENullableType.UNKNOWN;
+                    stAttribute.Nullable = ENullableType.CheckEmpty;
                 }
 
-                if (stAttribute.FieldType == EFieldType.STRING && stAttribute.Nullable == ENullableType.NULLABLE)
+                if (stAttribute.FieldType == EFieldType.TYPE_STRING && stAttribute.Nullable == ENullableType.Yes)
                 {
-                    stAttribute.Nullable = ENullableType.UNKNOWN;
+                    stAttribute.Nullable = ENullableType.CheckEmpty;
                 }
 
                 if (stAttribute.Key)
                 {
-                    stAttribute.Nullable = ENullableType.NOT_NULLABLE;
+                    stAttribute.Nullable = ENullableType.No;
                 }
 
                 entity.Attributes.Add(stAttribute);

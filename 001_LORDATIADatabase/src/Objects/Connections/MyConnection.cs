@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Xml.Serialization;
 using MySql.Data.MySqlClient;
+using LORDATIA.Shared.Helpers;
 
 namespace LORDATIA.Database.Objects.Connections
 {
@@ -332,9 +333,8 @@ namespace LORDATIA.Database.Objects.Connections
 						fromTable += "`" + s + "`.";
 					}
 					fromTable = fromTable.Substring(0, fromTable.Length - 1);
-					// TrimEnd removes any trailing 'I' or 'd' characters, not only the suffix
-					// "Id": "customerId" gives "customer".
-					var tableAlias = table.Fields[(int) relTable.ReferencedFieldIndex].Name.TrimEnd("Id".ToCharArray());
+					// The prefix the field list gives: "customerId" gives "customer".
+					var tableAlias = Inflector.GetInnerFieldPrefix(table.Fields[(int) relTable.ReferencedFieldIndex].Name);
 					var split2 = relTable.Fields[(int) relTable.InnerFieldIndex].Name.Split('.');
 					var toColumn = split2[split2.Length - 1];
 					var fromColumn = this.Quote(table.Name + "." + table.Fields[(int)relTable.ReferencedFieldIndex].Name);

@@ -177,7 +177,7 @@ namespace LORDATIA.Database.Objects.Connections
             {
                 while (reader.Read())
                 {
-                    result.Add(new DatabaseTable(reader.GetString(0), reader.GetInt64(1).ToString(), this, false));
+                    result.Add(new DatabaseTable(reader.GetString(0), reader.GetValue(1).ToString(), this, false));
                 }
             }
 
@@ -199,7 +199,7 @@ namespace LORDATIA.Database.Objects.Connections
                                 , typname AS type
                                 , atttypmod-4 as length
                                 , attnotnull AS notnull
-                                , d.adsrc AS defval
+                                , pg_get_expr(d.adbin, d.adrelid) AS defval
                                 , ds.description
                             FROM pg_attribute a 	
                                 INNER JOIN pg_class c ON a.attrelid = c.oid
@@ -274,18 +274,19 @@ namespace LORDATIA.Database.Objects.Connections
 	                            AND nspname != 'pg_catalog'";
 
             cmd.Parameters.Clear();
-            cmd.Parameters.Add(new NpgsqlParameter("tableId", tableId));
+            cmd.Parameters.Add(new NpgsqlParameter("tableId", Int64.Parse(tableId)));
 
             using (var reader = cmd.ExecuteReader())
             {
                 while (reader.Read())
                 {
-                    // Fields are loaded at once because GetAllFields and the view need the
-                    // referenced table's columns.
+                    // Fields are loaded after the reader is closed (GetAllFields and the view
+                    // need the referenced table's columns), since LoadFields runs another query
+                    // on the same command.
                     var table = new DatabaseTable(
                         reader.GetString(0),
-                        reader.GetInt64(1).ToString(),
-                        this, true);
+                        reader.GetValue(1).ToString(),
+                        this, false);
 
                     // Local column number, used as the key in Relations.
                     table.ReferencedFieldIndex = reader.GetInt16(2);
@@ -295,6 +296,10 @@ namespace LORDATIA.Database.Objects.Connections
                 }
             }
 
+            foreach (DatabaseTable table in result)
+            {
+                table.LoadFields();
+            }
             return result.ToArray();
         }
 
