@@ -37,7 +37,7 @@ namespace LORDATIA.Tests
             Assert.Equal(new[] { "blog", "shop" }, loaded.Packages.Select(p => p.Name));
             Entity post = loaded.Packages[0].Entities.Single(e => e.Name == "Post");
             Assert.Same(loaded.Packages[0], post.Package);
-            Assert.Equal(new[] { "id", "title", "authorId" }, post.Attributes.Select(a => a.DbName));
+            Assert.Equal(new[] { "id", "title", "author" }, post.Attributes.Select(a => a.DbName));
             Attribute author = post.Attributes[2];
             Assert.Equal("Author", author.ForeignKey);
             Assert.Equal(EFieldType.TYPE_INTEGER, author.FieldType);

@@ -27,17 +27,17 @@ namespace LORDATIA.Tests
         {
             var project = new Project { Name = "sample", TemplateVersion = "1.0" };
             var blog = new Package { Name = "blog" };
-            var post = new Entity { Name = "Post", PackageName = "blog.content", Table = "posts", View = "getPosts" };
+            var post = new Entity { Name = "Post", PackageName = "blog.content", Table = "posts", View = "getPosts", DefaultConnection = "MariaDB" };
             post.Attributes.Add(new Attribute { Name = "Id", DbName = "id", Key = true, Addable = false, Updatable = false, FieldType = EFieldType.TYPE_INTEGER, Nullable = ENullableType.No });
             post.Attributes.Add(new Attribute { Name = "Title", DbName = "title", FieldType = EFieldType.TYPE_STRING, Nullable = ENullableType.CheckEmpty, MaxValue = 255 });
-            post.Attributes.Add(new Attribute { Name = "AuthorId", DbName = "authorId", ForeignKey = "Author", FieldType = EFieldType.TYPE_INTEGER, Nullable = ENullableType.No });
+            post.Attributes.Add(new Attribute { Name = "AuthorId", DbName = "author", ForeignKey = "Author", FieldType = EFieldType.TYPE_INTEGER, Nullable = ENullableType.No });
             post.Search.Add(new Attribute { Name = "Title", DbName = "title", FieldType = EFieldType.TYPE_STRING, SearchType = ESearchType.SEARCHTYPE_LIKE });
             post.Lists.Add(new Attribute { Name = "Tags", DbName = "tags", ForeignKey = "Tag", FieldType = EFieldType.TYPE_ARRAY });
             post.Flags.Add(EFlag.CanPages);
             post.Flags.Add(EFlag.CanCache);
             var author = new Entity { Name = "Author", PackageName = "blog.content", Table = "authors", View = "getAuthors" };
             author.Attributes.Add(new Attribute { Name = "Id", DbName = "id", Key = true, FieldType = EFieldType.TYPE_INTEGER });
-            author.Attributes.Add(new Attribute { Name = "Name", DbName = "name", FieldType = EFieldType.TYPE_STRING });
+            author.Attributes.Add(new Attribute { Name = "title", DbName = "title", FieldType = EFieldType.TYPE_STRING });
             var tag = new Entity { Name = "Tag", PackageName = "blog.content", Table = "tags", View = "getTags" };
             tag.Attributes.Add(new Attribute { Name = "Id", DbName = "id", Key = true, FieldType = EFieldType.TYPE_INTEGER });
             foreach (var e in new[] { post, author, tag })

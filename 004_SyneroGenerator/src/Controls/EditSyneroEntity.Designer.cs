@@ -59,7 +59,7 @@ namespace Synero.Generator.Controls {
 			this.templateAttributes.Attributes = null;
 			this.templateAttributes.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.templateAttributes.Location = new System.Drawing.Point(3, 96);
-			this.templateAttributes.Mode = Synero.Generator.Model.EHTMLTemplateMode.Entity;
+			this.templateAttributes.Mode = Synero.Generator.Controls.EHTMLTemplateMode.Entity;
 			this.templateAttributes.Name = "templateAttributes";
 			this.templateAttributes.Size = new System.Drawing.Size(866, 286);
 			this.templateAttributes.TabIndex = 0;
@@ -69,7 +69,7 @@ namespace Synero.Generator.Controls {
 			this.searchMode.Attributes = null;
 			this.searchMode.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.searchMode.Location = new System.Drawing.Point(3, 388);
-			this.searchMode.Mode = Synero.Generator.Model.EHTMLTemplateMode.Search;
+			this.searchMode.Mode = Synero.Generator.Controls.EHTMLTemplateMode.Search;
 			this.searchMode.Name = "searchMode";
 			this.searchMode.Size = new System.Drawing.Size(866, 146);
 			this.searchMode.TabIndex = 1;

@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using LORDATIA.Shared.Generators;
-using LORDATIA.Shared.Forms;
 using Synero.Generator.Forms;
 using Synero.Generator.Model;
 using LORDATIA.Shared.Helpers;

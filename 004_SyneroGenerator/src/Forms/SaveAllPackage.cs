@@ -81,7 +81,7 @@ namespace Synero.Generator.Forms
                     // Read-only entities get no save, list or template files. Read-only lookups
                     // keep the list action and list template but lose save, add, edit and data
                     // files.
-                    if(codeContainer.Entity.Entity.Flags.Contains(EFlag.IsReadOnly))
+                    if(codeContainer.Entity.Entity.Flags.Contains(EFlag.WithoutTemplates))
                     {
                         switch (codeContainer.CodeType)
                         {
@@ -94,7 +94,7 @@ namespace Synero.Generator.Forms
                                 continue;
                         }
                     }
-                    else if (codeContainer.Entity.Entity.Flags.Contains(EFlag.IsReadOnlyLookup))
+                    else if (codeContainer.Entity.Entity.Flags.Contains(EFlag.ReadOnlyTemplates))
                     {
                         switch (codeContainer.CodeType)
                         {
@@ -111,7 +111,7 @@ namespace Synero.Generator.Forms
                     {
                         continue;
                     }
-                    if(codeContainer.Entity.Entity.Flags.Contains(EFlag.ExcludeObjectSupport) && codeContainer.CodeType==ECodeType.Entity)
+                    if(codeContainer.Entity.Entity.Flags.Contains(EFlag.ExcludeObjectSupport) && codeContainer.CodeType==ECodeType.Class)
                     {
                         continue;
                     }
@@ -284,7 +284,7 @@ namespace Synero.Generator.Forms
                 bool is_checked = false;
                 if (trFiles.Nodes["root"].Nodes[codeContainer.Entity.Name].Nodes[codeContainer.FileName]!=null)
                 {
-                    if (codeContainer.CodeType == ECodeType.Entity || codeContainer.CodeType == ECodeType.Factory)
+                    if (codeContainer.CodeType == ECodeType.Class || codeContainer.CodeType == ECodeType.Factory)
                     {
                         is_checked = true;
                         CheckedCount++;

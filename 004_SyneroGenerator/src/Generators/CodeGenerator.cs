@@ -1,7 +1,6 @@
 using System.Reflection;
 using System;
 using System.IO;
-using Synero.Generator.Properties;
 using Synero.Generator.Helpers;
 using Synero.Generator.Model;
 using System.Collections.Generic;

@@ -76,10 +76,10 @@ namespace Synero.Generator.Generators
 				value = a.DefaultValue;
 				switch ( a.FieldType )
 				{
-					case EFieldType.String:
+					case EFieldType.TYPE_STRING:
 						value = String.Format( "'{0}'", value );
 						break;
-					case EFieldType.DateTime:
+					case EFieldType.TYPE_DATETIME:
 						value = String.Format( "Convert::ToDateTime( '{0}' )", value );
 						break;
 					default:
@@ -108,9 +108,9 @@ namespace Synero.Generator.Generators
 					result.AppendFormat( "{0}, 'max'         => {1}{2}", Formatter.GetIndentString( 5 ), a.MaxValue, Environment.NewLine );
 				}
 
-				// Nullable is written only when it differs from NotNull, so NotNull stays the
-				// implied default.
-				if ( a.Nullable != ENullableType.NotNull )
+				// Nullable is written only when it differs from No, so No stays the implied
+				// default.
+				if ( a.Nullable != ENullableType.No )
 				{
 					result.AppendFormat( "{0}, 'nullable'    => '{1}'{2}", Formatter.GetIndentString( 5 ), a.Nullable, Environment.NewLine );
 				}
@@ -135,7 +135,7 @@ namespace Synero.Generator.Generators
 					result.AppendFormat( "{0}, 'foreignKey'  => '{1}'{2}", Formatter.GetIndentString( 5 ), a.ForeignKey, Environment.NewLine );
 				}
 
-				if ( a.SearchType != ESearchType.None )
+				if ( a.SearchType != ESearchType.SEARCHTYPE_NOT_APPLICABLE )
 				{
 					result.AppendFormat( "{0}, 'searchType'  => {1}{2}", Formatter.GetIndentString( 5 ), a.SearchType,
 										 Environment.NewLine );
@@ -168,10 +168,10 @@ namespace Synero.Generator.Generators
 				value = a.DefaultValue;
 				switch ( a.FieldType )
 				{
-					case EFieldType.String:
+					case EFieldType.TYPE_STRING:
 						value = String.Format( "'{0}'", value );
 						break;
-					case EFieldType.DateTime:
+					case EFieldType.TYPE_DATETIME:
 						value = String.Format( "Convert::ToDateTime( '{0}' )", value );
 						break;
 					default:
@@ -184,7 +184,7 @@ namespace Synero.Generator.Generators
 					result.AppendFormat( "{0}, 'default'    => {1}{2}", Formatter.GetIndentString( 5 ), value, Environment.NewLine );
 				}
 
-				if ( a.SearchType != ESearchType.None )
+				if ( a.SearchType != ESearchType.SEARCHTYPE_NOT_APPLICABLE )
 				{
 					result.AppendFormat( "{0}, 'searchType' => {1}{2}", Formatter.GetIndentString( 5 ), a.SearchType,
 										 Environment.NewLine );
@@ -226,24 +226,23 @@ namespace Synero.Generator.Generators
 			{
 				switch ( attribute.FieldType )
 				{
-					case EFieldType.String:
+					case EFieldType.TYPE_STRING:
 						result = "string";
 						break;
-					case EFieldType.Int:
+					case EFieldType.TYPE_INTEGER:
 						result = "int";
 						break;
-					case EFieldType.Float:
+					case EFieldType.TYPE_FLOAT:
 						result = "float";
 						break;
-					case EFieldType.Bool:
+					case EFieldType.TYPE_BOOLEAN:
 						result = "bool";
 						break;
-					case EFieldType.DateTime:
-					case EFieldType.Duration:
-					case EFieldType.Time:
+					case EFieldType.TYPE_DATETIME:
+					case EFieldType.TYPE_TIME:
 						result = "DateTimeWrapper";
 						break;
-					case EFieldType.Array:
+					case EFieldType.TYPE_ARRAY:
 						result = "array";
 						break;
 				}

@@ -37,7 +37,7 @@ namespace Synero.Generator.Generators
         /// </summary>
         static void GeneratePagesForEntity(XmlDocument doc, SyneroEntity entity)
         {
-            if(entity.Entity.Flags.Contains(EFlag.IsReadOnly))
+            if(entity.Entity.Flags.Contains(EFlag.WithoutTemplates))
             {
                 return;
             }
@@ -45,7 +45,7 @@ namespace Synero.Generator.Generators
             pagegroup.SetAttribute("name", entity.Entity.LowerName);
 
             pagegroup.AppendChild(GenerateIndex(entity, pagegroup));
-            if(!entity.Entity.Flags.Contains(EFlag.IsReadOnlyLookup))
+            if(!entity.Entity.Flags.Contains(EFlag.ReadOnlyTemplates))
             {
                 pagegroup.AppendChild(GenerateAdd(entity, pagegroup));
                 pagegroup.AppendChild(GenerateDelete(entity, pagegroup));

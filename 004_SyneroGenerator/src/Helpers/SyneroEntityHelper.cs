@@ -46,7 +46,7 @@ namespace Synero.Generator.Helpers {
                 CanEdit = !a.Key && a.Updatable && a.Addable,
             };
             switch (a.FieldType) {
-                case EFieldType.SINGLE:
+                case EFieldType.TYPE_STRING:
                     // A single field with a positive MaxValue gets an editor and is hidden from
                     // lists; otherwise it is a plain input.
                     ta.Type = a.MaxValue > 0 ? EHTMLControlType.HTML_EDITOR : EHTMLControlType.HTML_INPUT;
@@ -54,28 +54,25 @@ namespace Synero.Generator.Helpers {
                         ta.CanShow = false;
                     }
                     break;
-                case EFieldType.INT:
-                case EFieldType.BIGINT:
+                case EFieldType.TYPE_INTEGER:
+                case EFieldType.TYPE_FLOAT:
+                case EFieldType.TYPE_ARRAY:
                     ta.Type = EHTMLControlType.HTML_INPUT;
                     break;
-                case EFieldType.BOOLEAN:
+                case EFieldType.TYPE_BOOLEAN:
                     ta.Type = EHTMLControlType.HTML_CHECKBOX;
                     break;
-                case EFieldType.SERIAL:
-                    ta.Type = EHTMLControlType.HTML_INPUT;
-                    ta.CanShow = ta.CanEdit = false;
-                    break;
-                case EFieldType.DATETIME:
+                case EFieldType.TYPE_DATETIME:
                     ta.Type = EHTMLControlType.HTML_DATETIME;
                     break;
-                case EFieldType.DATE:
+                case EFieldType.TYPE_DATE:
                     ta.Type = EHTMLControlType.HTML_DATE;
                     break;
-                case EFieldType.TIME:
+                case EFieldType.TYPE_TIME:
                     ta.Type = EHTMLControlType.HTML_TIME;
                     break;
                 default:
-                    // An unhandled field type aborts generation for the whole entity.
+                    // Every field type has a case above; a value outside the enum throws.
                     throw new ArgumentOutOfRangeException();
             }
             // Key fields keep no title value; others use the translation for their name, falling
@@ -135,29 +132,26 @@ namespace Synero.Generator.Helpers {
 			    CanShow = false
 		    };
 		    switch( a.FieldType ) {
-			    case EFieldType.SINGLE:
-			    case EFieldType.INT:
-			    case EFieldType.BIGINT:
+			    case EFieldType.TYPE_STRING:
+			    case EFieldType.TYPE_INTEGER:
+			    case EFieldType.TYPE_FLOAT:
+			    case EFieldType.TYPE_ARRAY:
 				    ta.Type = EHTMLControlType.HTML_INPUT;
 				    ta.CanSearch = true;
 				    // Boolean fields get a checkbox but are left unsearchable.
 				    break;
-			    case EFieldType.BOOLEAN:
+			    case EFieldType.TYPE_BOOLEAN:
 				    ta.Type = EHTMLControlType.HTML_CHECKBOX;
 				    break;
-			    case EFieldType.SERIAL:
-				    ta.Type = EHTMLControlType.HTML_INPUT;
-				    ta.CanSearch = false;
-				    break;
-			    case EFieldType.DATETIME:
+			    case EFieldType.TYPE_DATETIME:
 				    ta.Type = EHTMLControlType.HTML_DATETIME;
 				    ta.CanSearch = true;
 				    break;
-			    case EFieldType.DATE:
+			    case EFieldType.TYPE_DATE:
 				    ta.Type = EHTMLControlType.HTML_DATE;
 				    ta.CanSearch = true;
 				    break;
-			    case EFieldType.TIME:
+			    case EFieldType.TYPE_TIME:
 				    ta.Type = EHTMLControlType.HTML_TIME;
 				    ta.CanSearch = true;
 				    break;
@@ -276,7 +270,7 @@ namespace Synero.Generator.Helpers {
 							if( !ta.CanSearch ) {
 								ap = new AttributeParameter() {
 									Key = p.Name,
-									Value = a.Nullable == ENullableType.NULLABLE ? "true" : "false"
+									Value = a.Nullable == ENullableType.Yes ? "true" : "false"
 								};
 							} else {
 								ap = new AttributeParameter() {

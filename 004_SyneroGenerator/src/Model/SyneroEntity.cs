@@ -47,7 +47,7 @@ namespace Synero.Generator.Model
             {
                 bool value = false;
                 if (Entity != null)
-                    value = Entity.Flags.Contains(EFlag.Cache);
+                    value = Entity.Flags.Contains(EFlag.CanCache);
 
                 return value;
             }
@@ -60,9 +60,9 @@ namespace Synero.Generator.Model
                     throw new ArgumentNullException("Entity");
 
                 if (value && !CanCache)
-                    Entity.Flags.Add(EFlag.Cache);
+                    Entity.Flags.Add(EFlag.CanCache);
                 else if (!value)
-                    Entity.Flags.Remove(EFlag.Cache);
+                    Entity.Flags.Remove(EFlag.CanCache);
             }
         }
 
