@@ -172,7 +172,7 @@ namespace Synero.LanguageEditor.Objects
         /// </summary>
         public static bool SaveCSV(string fileName)
         {
-            var words = new List<WordTranslation>(WordTranslationFactory.GetWords().Values.ToArray());
+            var words = new List<WordTranslation>(WordTranslationFactory.GetWords(null).Values.ToArray());
             return CSVHelper.Save(words, fileName);
         }
     }
