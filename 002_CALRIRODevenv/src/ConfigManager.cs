@@ -56,9 +56,9 @@ namespace CALRIRO.Devenv
             {
                 Configuration configuration = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
 
-                // Every app setting is cleared before writing, so the file afterwards holds only
-                // LastProjectFile.
-                configuration.AppSettings.Settings.Clear();
+                // Only LastProjectFile is replaced; the other settings (the declension service's
+                // address) stay.
+                configuration.AppSettings.Settings.Remove(configLastProjectFile);
                 configuration.AppSettings.Settings.Add(configLastProjectFile, LastProjectFile);
 
 

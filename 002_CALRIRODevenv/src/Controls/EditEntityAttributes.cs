@@ -89,7 +89,11 @@ namespace CALRIRO.Devenv.Controls
         /// </summary>
         public void AddCanPages()
         {
+            // Unbound while the list changes: Mono's grid throws when a bound list grows from empty
+            // and loses rows that are removed under it.
+            dgvAttributes.DataSource = null;
             addPageAndPageSize();
+            dgvAttributes.DataSource = Attributes;
         }
 
 
@@ -179,8 +183,10 @@ namespace CALRIRO.Devenv.Controls
         /// </summary>
         public void RemoveCanPages()
         {
+            dgvAttributes.DataSource = null;
             removeAttributeByName("page");
             removeAttributeByName("pageSize");
+            dgvAttributes.DataSource = Attributes;
         }
 
         public void EndEdit()
@@ -209,17 +215,17 @@ namespace CALRIRO.Devenv.Controls
                                          Addable = false,
                                          Updatable = false,
                                          DefaultValue = 0.ToString(),
-                                         FieldType = EFieldType.Int,
-                                         SearchType = ESearchType.Equal
+                                         FieldType = EFieldType.TYPE_INTEGER,
+                                         SearchType = ESearchType.SEARCHTYPE_EQUALS
                                      };
             var pageSize = new Attribute {
                                              Name = "pageSize",
                                              DbName = "pageSize",
                                              DefaultValue = 25.ToString(),
-                                             FieldType = EFieldType.Int,
+                                             FieldType = EFieldType.TYPE_INTEGER,
                                              Addable = false,
                                              Updatable = false,
-                                             SearchType = ESearchType.Equal
+                                             SearchType = ESearchType.SEARCHTYPE_EQUALS
                                          };
             m_attributes.Add(page);
             m_attributes.Add(pageSize);

@@ -63,9 +63,9 @@ namespace CALRIRO.Devenv.Controls
             this.txtDefaultConnection = new System.Windows.Forms.TextBox();
             this.lblDefaultConnection = new System.Windows.Forms.Label();
             this.gbOptions = new System.Windows.Forms.GroupBox();
-            this.manyToManyLists = new CALRIRO.Devenv.EditEntityAttributes();
-            this.searchArray = new CALRIRO.Devenv.EditEntityAttributes();
-            this.entityAttributes = new CALRIRO.Devenv.EditEntityAttributes();
+            this.manyToManyLists = new CALRIRO.Devenv.Controls.EditEntityAttributes();
+            this.searchArray = new CALRIRO.Devenv.Controls.EditEntityAttributes();
+            this.entityAttributes = new CALRIRO.Devenv.Controls.EditEntityAttributes();
             this.tlpMain.SuspendLayout();
             this.pnlSettings.SuspendLayout();
             this.gbFlags.SuspendLayout();
@@ -239,7 +239,7 @@ namespace CALRIRO.Devenv.Controls
             this.manyToManyLists.Attributes = null;
             this.manyToManyLists.Dock = System.Windows.Forms.DockStyle.Fill;
             this.manyToManyLists.Location = new System.Drawing.Point(3, 518);
-            this.manyToManyLists.Mode = CALRIRO.Devenv.EditAttributesMode.List;
+            this.manyToManyLists.Mode = CALRIRO.Devenv.Controls.EditAttributesMode.List;
             this.manyToManyLists.Name = "manyToManyLists";
             this.manyToManyLists.Size = new System.Drawing.Size(913, 100);
             this.manyToManyLists.TabIndex = 3;
@@ -249,7 +249,7 @@ namespace CALRIRO.Devenv.Controls
             this.searchArray.Attributes = null;
             this.searchArray.Dock = System.Windows.Forms.DockStyle.Fill;
             this.searchArray.Location = new System.Drawing.Point(3, 399);
-            this.searchArray.Mode = CALRIRO.Devenv.EditAttributesMode.Search;
+            this.searchArray.Mode = CALRIRO.Devenv.Controls.EditAttributesMode.Search;
             this.searchArray.Name = "searchArray";
             this.searchArray.Size = new System.Drawing.Size(913, 113);
             this.searchArray.TabIndex = 2;
@@ -259,7 +259,7 @@ namespace CALRIRO.Devenv.Controls
             this.entityAttributes.Attributes = null;
             this.entityAttributes.Dock = System.Windows.Forms.DockStyle.Fill;
             this.entityAttributes.Location = new System.Drawing.Point(3, 158);
-            this.entityAttributes.Mode = CALRIRO.Devenv.EditAttributesMode.Field;
+            this.entityAttributes.Mode = CALRIRO.Devenv.Controls.EditAttributesMode.Field;
             this.entityAttributes.Name = "entityAttributes";
             this.entityAttributes.Size = new System.Drawing.Size(913, 235);
             this.entityAttributes.TabIndex = 1;

@@ -120,9 +120,9 @@ namespace CALRIRO.Devenv.Controls
 
         private void clbFlags_ItemCheck(object sender, ItemCheckEventArgs e)
         {
-            // Toggling canPage always strips the paging entries first, so checking it twice never
+            // Toggling CanPages always strips the paging entries first, so checking it twice never
             // adds duplicates.
-            if (clbFlags.Items[e.Index].Equals(EFlag.canPage))
+            if (clbFlags.Items[e.Index].Equals(EFlag.CanPages))
             {
                 searchArray.RemoveCanPages();
                 if (e.NewValue == CheckState.Checked)

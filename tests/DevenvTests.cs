@@ -1,0 +1,85 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CALRIRO.Devenv.Controls;
+using CALRIRO.Devenv.Forms;
+using LORDATIA.Shared;
+using LORDATIA.Shared.Model;
+using Xunit;
+
+namespace LORDATIA.Tests
+{
+    /// <summary>
+    /// The IDE window opened on a saved sample project, as the program starts it with a file.
+    /// </summary>
+    public class DevenvTests : IDisposable
+    {
+        private readonly string dir = TestHelper.NewDirectory();
+        private readonly MainForm form;
+
+        public DevenvTests()
+        {
+            string file = Path.Combine(dir, "sample.lordatia");
+            ProjectManager.SaveToFile(TestHelper.SampleProject(), file);
+            form = new MainForm { AutoOpenFile = file };
+            form.Show();
+        }
+
+        public void Dispose()
+        {
+            form.Dispose();
+            Directory.Delete(dir, true);
+        }
+
+        private Workspace Workspace { get { return TestHelper.Field<Workspace>(form, "workspace"); } }
+
+        private EditEntityModel OpenModel(string entity)
+        {
+            Workspace.OpenEntity(ProjectManager.GetEntityByName(entity));
+            var editor = (EditEntityControl)Workspace.SelectedTab.Controls[0];
+            return TestHelper.Field<EditEntityModel>(editor, "m_editEntityModel");
+        }
+
+        [Fact]
+        public void OpensTheProjectFileIntoTheTreeAndTitle()
+        {
+            var tree = TestHelper.Field<ProjectTreeView>(form, "projectTreeView");
+            TreeNode root = tree.Nodes.Cast<TreeNode>().Single();
+
+            Assert.Equal("sample", root.Text);
+            Assert.Equal(new[] { "blog", "shop" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal(new[] { "Post", "Author", "Tag" }, root.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Contains("sample", form.Text);
+        }
+
+        [Fact]
+        public void SaveAllWritesTheEditedEntityAndItsTemplateSettings()
+        {
+            EditEntityModel model = OpenModel("Post");
+            TestHelper.Field<TextBox>(model, "txtTable").Text = "articles";
+            Workspace.OpenEntity(ProjectManager.GetEntityByName("Author"));
+
+            Workspace.SaveAll();
+
+            Assert.Contains("Table=\"articles\"", File.ReadAllText(Path.Combine(dir, "blog.xml")));
+            Assert.Contains("Name=\"Author\"", File.ReadAllText(Path.Combine(dir, "blog.SyneroEntity.xml")));
+            Assert.Equal(2, Workspace.TabPages.Count);
+        }
+
+        [Fact]
+        public void CanPagesFlagAddsAndRemovesPagingSearchFields()
+        {
+            EditEntityModel model = OpenModel("Author");
+            var flags = TestHelper.Field<CheckedListBox>(model, "clbFlags");
+            var search = TestHelper.Field<EditEntityAttributes>(model, "searchArray");
+            int canPages = flags.Items.IndexOf(EFlag.CanPages);
+
+            flags.SetItemChecked(canPages, true);
+            Assert.Equal(new[] { "page", "pageSize" }, search.Attributes.Select(a => a.Name));
+
+            flags.SetItemChecked(canPages, false);
+            Assert.Empty(search.Attributes);
+        }
+    }
+}
