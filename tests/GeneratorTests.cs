@@ -78,6 +78,25 @@ namespace LORDATIA.Tests
         }
 
         [Fact]
+        public void PackageGeneratorGeneratesTheCheckedEntitiesWithActionsAndPages()
+        {
+            using (var generator = new SyneroPackageGenerator { PackageName = "blog", SelectedEntity = "Author" })
+            {
+                var entities = TestHelper.Field<CheckedListBox>(generator, "clbEntities");
+                Assert.Equal(new[] { "Post", "Author", "Tag" }, entities.Items.Cast<object>().Select(e => e.ToString()));
+                Assert.Equal(new[] { "Author" }, entities.CheckedItems.Cast<object>().Select(e => e.ToString()));
+
+                generator.Generate();
+
+                Assert.Equal(10, generator.Containers.Count);
+                Assert.Contains("class AuthorFactory", generator.Containers.Single(c => c.CodeType == ECodeType.Factory).Source);
+                Assert.Contains("GetAuthorList", generator.Containers.Single(c => c.CodeType == ECodeType.ActionTemplate).Source);
+                Assert.Contains("vt://authors/edit/", generator.Containers.Single(c => c.CodeType == ECodeType.PageTemplate).Source);
+                Assert.Equal(10, TestHelper.Field<TabControl>(generator, "tcCode").TabPages.Count);
+            }
+        }
+
+        [Fact]
         public void TemplateWithAnErrorReportsItsLine()
         {
             string file = Path.Combine(dir, "Broken.tt");

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using LORDATIA.Shared;
 using LORDATIA.Shared.Model;
@@ -62,6 +63,22 @@ namespace Synero.Generator.Controls
         }
 
         public void Generate()
+        {
+            // The T4 engine waits for its compiler's task; under the window's synchronization
+            // context that wait would never end.
+            SynchronizationContext context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                generate();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
+        }
+
+        private void generate()
         {
             m_containers.Clear();
             string version = ProjectManager.CurrentProject.TemplateVersion;
