@@ -192,7 +192,10 @@ namespace LORDATIA.Tests
                 Assert.Equal(new[] { "Post", "Author", "Tag", "Order" }, control.Entities.Select(e => e.Name));
                 control.Entities[0].CacheDependencies = "";
                 control.BuildDependencies();
+                TestHelper.Field<DataGridView>(control, "dgvEntities").Rows[1].Cells[1].Value = true;
             }
+
+            Assert.Contains(EFlag.CanCache, ProjectManager.GetEntityByName("Author").Flags);
 
             Assert.Equal("authors orders", SyneroEntityManager.Cache["Post"].CacheDependencies);
         }

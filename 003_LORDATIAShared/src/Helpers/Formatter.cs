@@ -5,9 +5,12 @@ namespace LORDATIA.Shared.Helpers
     /// </summary>
     public static class Formatter
     {
+        /// <summary>
+        /// Four spaces a level, so the generators' trimming of trailing blanks takes it too.
+        /// </summary>
         public static string GetIndentString(int level)
         {
-            return new string('\t', level);
+            return new string(' ', 4 * level);
         }
 
         public static string LoFirst(this string text)

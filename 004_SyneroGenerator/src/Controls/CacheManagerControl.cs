@@ -19,7 +19,6 @@ namespace Synero.Generator.Controls
         {
             InitializeComponent();
             clnName.DataPropertyName = "Name";
-            clnCanCache.DataPropertyName = "CanCache";
             clnCacheTime.DataPropertyName = "CacheTime";
             clnCacheDependencies.DataPropertyName = "CacheDependencies";
             dgvEntities.AutoGenerateColumns = false;
@@ -40,6 +39,23 @@ namespace Synero.Generator.Controls
             foreach (Package package in ProjectManager.CurrentProject.Packages)
                 foreach (Entity entity in package.Entities)
                     m_entities.Add(SyneroEntityManager.GetSyneroEntityByName(entity));
+            drawCacheFlags();
+        }
+
+        /// <summary>
+        /// The check box column is filled and read by hand: Mono's check box cell does not write
+        /// to a bound property. The grid makes its rows anew once it is shown.
+        /// </summary>
+        private void drawCacheFlags()
+        {
+            for (int i = 0; i < m_entities.Count && i < dgvEntities.Rows.Count; i++)
+                dgvEntities.Rows[i].Cells[clnCanCache.Index].Value = m_entities[i].CanCache;
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            drawCacheFlags();
         }
 
         /// <summary>
@@ -62,6 +78,19 @@ namespace Synero.Generator.Controls
         private void btnBuild_Click(object sender, EventArgs e)
         {
             BuildDependencies();
+        }
+
+        private void dgvEntities_CurrentCellDirtyStateChanged(object sender, EventArgs e)
+        {
+            // A check box writes its value at once, not when the row is left.
+            if (dgvEntities.IsCurrentCellDirty)
+                dgvEntities.CommitEdit(DataGridViewDataErrorContexts.Commit);
+        }
+
+        private void dgvEntities_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex >= 0 && e.ColumnIndex == clnCanCache.Index)
+                m_entities[e.RowIndex].CanCache = true.Equals(dgvEntities.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
         }
 
         private void dgvEntities_CellEndEdit(object sender, DataGridViewCellEventArgs e)
@@ -105,6 +134,8 @@ namespace Synero.Generator.Controls
             this.dgvEntities.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dgvEntities.TabIndex = 0;
             this.dgvEntities.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvEntities_CellEndEdit);
+            this.dgvEntities.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvEntities_CellValueChanged);
+            this.dgvEntities.CurrentCellDirtyStateChanged += new System.EventHandler(this.dgvEntities_CurrentCellDirtyStateChanged);
             // 
             // clnName
             // 
