@@ -44,17 +44,12 @@ namespace Synero.LanguageEditor.Factories
         }
 
         /// <summary>
-        /// A language whose name is there already is not added again; the words get an empty
-        /// translation in a new language.
+        /// A language whose name is there already is not added again.
         /// </summary>
         public static void AddLanguage(Language language)
         {
-            if (m_languages.Any(l => l.Name == language.Name))
-                return;
-            m_languages.Add(language);
-            foreach (WordTranslation word in WordTranslationFactory.GetWords(null).Values)
-                if (!word.Translations.ContainsKey(language.Name))
-                    word.Translations.Add(language.Name, "");
+            if (!m_languages.Any(l => l.Name == language.Name))
+                m_languages.Add(language);
         }
 
         /// <summary>
@@ -78,6 +73,10 @@ namespace Synero.LanguageEditor.Factories
                 Directory.CreateDirectory(directory);
                 foreach (Language language in m_languages)
                 {
+                    // A word not yet translated into this language is written empty.
+                    foreach (WordTranslation word in WordTranslationFactory.GetWords(null).Values)
+                        if (!word.Translations.ContainsKey(language.Name))
+                            word.Translations.Add(language.Name, "");
                     var root = new XElement("language", new XAttribute("name", language.Name));
                     var template = new XDocument(root);
                     foreach (string group in WordGroupFactory.Groups)
