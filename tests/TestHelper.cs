@@ -63,9 +63,10 @@ namespace LORDATIA.Tests
         }
 
         /// <summary>
-        /// Runs the action with a timer that closes each message box it opens, as a user would.
+        /// Runs the action with a timer that answers each dialog it opens, as a user would: with
+        /// its accept button when accept is set, else by closing it.
         /// </summary>
-        public static T AnsweringMessageBoxes<T>(Func<T> action)
+        public static T AnsweringMessageBoxes<T>(Func<T> action, bool accept = false)
         {
             using (var timer = new Timer { Interval = 200 })
             {
@@ -74,7 +75,10 @@ namespace LORDATIA.Tests
                     foreach (Form form in Application.OpenForms)
                         if (form.Modal)
                         {
-                            form.Close();
+                            if (accept && form.AcceptButton != null)
+                                form.AcceptButton.PerformClick();
+                            else
+                                form.Close();
                             break;
                         }
                 };
