@@ -1,4 +1,5 @@
 using System.Xml.Serialization;
+using LORDATIA.Shared.Helpers;
 
 namespace LORDATIA.Shared.Model
 {
@@ -39,11 +40,7 @@ namespace LORDATIA.Shared.Model
         [XmlIgnore]
         public string LowerName
         {
-            get
-            {
-                if (string.IsNullOrEmpty(Name)) return Name;
-                return Name.Substring(0, 1).ToLower() + Name.Remove(0, 1);
-            }
+            get { return Name.LoFirst(); }
         }
 
         public Attribute()
