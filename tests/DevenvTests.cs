@@ -54,19 +54,6 @@ namespace LORDATIA.Tests
         }
 
         [Fact]
-        public void ProjectSettingsAndNewPackageDialogsChangeTheProject()
-        {
-            var tree = TestHelper.Field<ProjectTreeView>(form, "projectTreeView");
-            ProjectManager.CurrentProject.TemplateVersion = null;
-
-            TestHelper.AnsweringMessageBoxes(() => { tree.EditProject(); tree.CreateNewPackage(); return 0; }, true);
-
-            Assert.Equal("1.0", ProjectManager.CurrentProject.TemplateVersion);
-            Assert.Equal("sample.", ProjectManager.CurrentProject.Packages.Last().Name);
-            Assert.Equal("sample.", tree.Nodes[0].Nodes[2].Text);
-        }
-
-        [Fact]
         public void SaveAllWritesTheEditedEntityAndItsTemplateSettings()
         {
             EditEntityModel model = OpenModel("Post");

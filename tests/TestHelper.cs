@@ -63,10 +63,9 @@ namespace LORDATIA.Tests
         }
 
         /// <summary>
-        /// Runs the action with a timer that answers each dialog it opens, as a user would: with
-        /// its accept button when accept is set, else by closing it.
+        /// Runs the action with a timer that closes each message box it opens, as a user would.
         /// </summary>
-        public static T AnsweringMessageBoxes<T>(Func<T> action, bool accept = false)
+        public static T AnsweringMessageBoxes<T>(Func<T> action)
         {
             using (var timer = new Timer { Interval = 200 })
             {
@@ -75,10 +74,7 @@ namespace LORDATIA.Tests
                     foreach (Form form in Application.OpenForms)
                         if (form.Modal)
                         {
-                            if (accept && form.AcceptButton != null)
-                                form.AcceptButton.PerformClick();
-                            else
-                                form.Close();
+                            form.Close();
                             break;
                         }
                 };
