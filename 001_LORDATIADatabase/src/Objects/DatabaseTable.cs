@@ -146,13 +146,9 @@ namespace LORDATIA.Database.Objects
 
                 if (exists)
                 {
-                    // Removes an "Id" suffix from the column name: "authorId" becomes "author.",
-                    // then "author". "Id." is also removed from the middle of a name.
-                    string prefix = (f.Name + ".").Replace("Id.", "");
-                    if (prefix.EndsWith("."))
-                    {
-                        prefix = prefix.Remove(prefix.Length - 1);
-                    }
+                    // Removes an "Id" suffix from the column name: "authorId" becomes "author".
+                    // "Id." is also removed from the middle of a name.
+                    string prefix = Inflector.GetInnerFieldPrefix(f.Name);
 
                     foreach (var tableField in table.Fields.Values)
                     {
