@@ -87,13 +87,18 @@ namespace LORDATIA.Tests
         /// </summary>
         private void ApplyPosts()
         {
+            Apply(PostsTable);
+        }
+
+        private void Apply(string table)
+        {
             form.Show();
             var connections = Part<ComboBox>("cmbConnection");
             connections.SelectedItem = connections.Items.Cast<Connection>().Single(c => c.Name == ConnectionName);
             Part<ComboBox>("cmbDatabase").SelectedItem = database;
             var tables = Part<ComboBox>("cmbTable");
             tables.DroppedDown = false;
-            tables.SelectedItem = tables.Items.Cast<object>().Single(t => t.ToString() == PostsTable);
+            tables.SelectedItem = tables.Items.Cast<object>().Single(t => t.ToString() == table);
             Part<Button>("btnApply").PerformClick();
         }
 
@@ -116,6 +121,17 @@ namespace LORDATIA.Tests
         }
 
         protected abstract string ViewQuery { get; }
+
+        [Fact]
+        public void ForeignKeyNotEndingInIdGetsItsJoin()
+        {
+            Run(database, "CREATE TABLE invoices (id INT PRIMARY KEY, author_id INT NOT NULL REFERENCES authors(id))");
+            Apply(PostsTable.Replace("posts", "invoices"));
+            Part<Button>("btnToView").PerformClick();
+            var sql = Part<RichTextBox>("txtSql");
+            Assert.Contains("JOIN", sql.Text);
+            Assert.Equal(Color.Green, sql.ForeColor);
+        }
 
         [Fact]
         public void EntityFollowsGenerateEntityRules()

@@ -409,7 +409,7 @@ namespace LORDATIA.Database.Objects.Connections
             foreach (var rel in table.Relations.Values)
             {
                 if (table.Fields.ContainsKey(rel.ReferencedFieldIndex.Value) &&
-                    prefixes.Contains((table.Fields[rel.ReferencedFieldIndex.Value].Name + '.').Replace("Id.", "")) &&
+                    prefixes.Contains(Inflector.GetInnerFieldPrefix(table.Fields[rel.ReferencedFieldIndex.Value].Name)) &&
                     rel.Fields.ContainsKey(rel.InnerFieldIndex.Value))
                 {
                     var tableSplited = rel.Name.Split('.');
