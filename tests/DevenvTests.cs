@@ -6,6 +6,8 @@ using CALRIRO.Devenv.Controls;
 using CALRIRO.Devenv.Forms;
 using LORDATIA.Shared;
 using LORDATIA.Shared.Model;
+using Synero.Generator;
+using Synero.Generator.Controls;
 using Xunit;
 
 namespace LORDATIA.Tests
@@ -65,6 +67,26 @@ namespace LORDATIA.Tests
             Assert.Contains("Table=\"articles\"", File.ReadAllText(Path.Combine(dir, "blog.xml")));
             Assert.Contains("Name=\"Author\"", File.ReadAllText(Path.Combine(dir, "blog.SyneroEntity.xml")));
             Assert.Equal(2, Workspace.TabPages.Count);
+        }
+
+        [Fact]
+        public void CacheManagerChangesReachOpenTabsWithoutLosingTheirEdits()
+        {
+            TestHelper.Field<TextBox>(OpenModel("Post"), "txtTable").Text = "articles";
+
+            Workspace.RunTool(() =>
+            {
+                var post = new CacheManagerControl().Entities.Single(e => e.Name == "Post");
+                post.CanCache = false;
+                post.CacheTime = 999;
+                SyneroEntityManager.UpdateSyneroEntity(post);
+            });
+            Workspace.SaveAll();
+
+            string package = File.ReadAllText(Path.Combine(dir, "blog.xml"));
+            Assert.Contains("Table=\"articles\"", package);
+            Assert.DoesNotContain("CanCache", package);
+            Assert.Contains("<CacheTime>999</CacheTime>", File.ReadAllText(Path.Combine(dir, "blog.SyneroEntity.xml")));
         }
 
         [Fact]

@@ -67,6 +67,19 @@ namespace CALRIRO.Devenv.Controls
                 ProjectManager.SaveToFile(project, project.ProjectFile.FullName);
         }
 
+        /// <summary>
+        /// Hands the open entities' edits to the project, runs a tool that changes the project,
+        /// then shows in each open entity what the tool left.
+        /// </summary>
+        public void RunTool(Action tool)
+        {
+            foreach (TabPage page in TabPages)
+                editor(page).SaveEntity();
+            tool();
+            foreach (TabPage page in TabPages)
+                editor(page).Set(editor(page).Get());
+        }
+
         public void CloseEntity(TabPage page)
         {
             if (page == null)

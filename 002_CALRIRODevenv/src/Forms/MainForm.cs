@@ -116,7 +116,7 @@ namespace CALRIRO.Devenv.Forms
 
         private void tsmiCacheManager_Click(object sender, EventArgs e)
         {
-            ExternalTools.RunCacheManager();
+            workspace.RunTool(ExternalTools.RunCacheManager);
             projectTreeView.Draw();
         }
 
