@@ -18,6 +18,7 @@ namespace CALRIRO.Devenv
         [STAThread]
         private static void Main()
         {
+            log4net.Config.XmlConfigurator.Configure();
             string packageFile = null;
             var args = Environment.GetCommandLineArgs();
             // Only a single argument is read. /install and /uninstall update the file association

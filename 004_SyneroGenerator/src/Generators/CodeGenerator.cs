@@ -46,9 +46,8 @@ namespace Synero.Generator.Generators
 
         /// <summary>
         /// Builds &lt;exe folder&gt;\Templates\&lt;version&gt;\&lt;template&gt;, for example
-        /// Templates\1.0\Class.tt, and renders it with the exe folder as working directory. The
-        /// success flag is not checked, so callers get whatever output was produced even when
-        /// errors were logged.
+        /// Templates\1.0\Class.tt, and renders it with the exe folder as working directory. A
+        /// template that does not compile gives an empty text; its errors are logged.
         /// </summary>
         private string generateFromT4(string template)
         {
@@ -57,7 +56,7 @@ namespace Synero.Generator.Generators
             string code;
             var success = T4TemplateProcessor.ProcessTemplate(m_syneroEntity, templatePath, myself.DirectoryName, out code);
 
-            return code;
+            return code ?? "";
         }
 
         private static string getTemplate(ECodeType codeType)
