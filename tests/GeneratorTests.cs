@@ -5,7 +5,11 @@ using System.Linq;
 using System.Windows.Forms;
 using LORDATIA.Shared;
 using LORDATIA.Shared.Model;
-using Microsoft.VisualStudio.TextTemplating;
+using log4net;
+using log4net.Appender;
+using log4net.Config;
+using log4net.Core;
+using log4net.Repository;
 using Synero.Generator;
 using Synero.Generator.Controls;
 using Synero.Generator.Forms;
@@ -28,6 +32,7 @@ namespace LORDATIA.Tests
             SyneroEntityManager.Cache.Clear();
             Entity post = ProjectManager.GetEntityByName("Post");
             post.Attributes.Add(new Attribute { Name = "Rating", DbName = "rating", FieldType = EFieldType.TYPE_FLOAT });
+            post.Attributes.Add(new Attribute { Name = "PublishedOn", DbName = "publishedOn", FieldType = EFieldType.TYPE_DATE });
         }
 
         public void Dispose()
@@ -52,6 +57,7 @@ namespace LORDATIA.Tests
             Assert.Contains("/** @var string */", classCode);
             Assert.Contains("/** @var float */", classCode);
             Assert.Contains("/** @var Author */", classCode);
+            Assert.Contains("/** @var DateTimeWrapper */", classCode);
             Assert.Contains("public $Rating;", classCode);
 
             string factory = generator.Factory();
@@ -65,10 +71,21 @@ namespace LORDATIA.Tests
             Assert.Contains("class SavePostAction", generator.GetSaveAction());
             Assert.Contains("class GetPostListAction", generator.GetListAction());
             Assert.Contains("BaseGetAction::Paging", generator.GetListAction());
-            Assert.Contains("FormHelper::FormInput( array( 'name' => 'post[rating]'", generator.AddTemplate());
+            Assert.Contains("FormHelper::FormInput( array( 'name' => 'post[Rating]', 'value' => $object->Rating", generator.AddTemplate());
+            Assert.Contains("'Rating'", generator.GetSaveAction());
             Assert.Contains("FormHelper::FormSelect", generator.EditTemplate());
+            Assert.Contains("'nullValue' => false", generator.EditTemplate());
             Assert.Contains("vt.post.rating", generator.ListTemplate());
+            Assert.Contains("data.tmpl.php", generator.ListTemplate());
             Assert.Contains("$object->Rating", generator.DataTemplate());
+            Assert.Contains("$object->AuthorId->title ?>", generator.DataTemplate());
+
+            SyneroEntity tag = Synero("Tag");
+            tag.Entity.Flags.Add(EFlag.ReadOnlyTemplates);
+            string readOnlyList = new CodeGenerator(tag, "1.0").ListTemplate();
+            Assert.DoesNotContain("data.tmpl.php", readOnlyList);
+            Assert.DoesNotContain("/add", readOnlyList);
+            Assert.Contains("foreach ( $list as $object )", readOnlyList);
             foreach (string template in new[] { "Class.tt", "Factory.tt", "List.tmpl.tt" })
             {
                 string code;
@@ -97,18 +114,35 @@ namespace LORDATIA.Tests
         }
 
         [Fact]
-        public void TemplateWithAnErrorReportsItsLine()
+        public void BrokenTemplateLeavesItsFileEmptyAndLogsItsLine()
         {
-            string file = Path.Combine(dir, "Broken.tt");
-            File.WriteAllText(file, "<#@ include file=\"Base.tt\" #>\nline two\n<#= EE.NoSuchMember #>\n");
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates", "1.0", "Base.tt"), Path.Combine(dir, "Base.tt"));
-            var host = new CustomCmdLineHost(new Dictionary<string, PropertyData> { { "EE", new PropertyData(Synero("Post"), typeof(SyneroEntity)) } }) { TemplateFileValue = file };
+            string templates = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates");
+            string broken = Path.Combine(templates, "broken");
+            Directory.CreateDirectory(broken);
+            foreach (string file in Directory.GetFiles(Path.Combine(templates, "1.0")))
+                File.Copy(file, Path.Combine(broken, Path.GetFileName(file)));
+            File.WriteAllText(Path.Combine(broken, "Class.tt"), "<#@ include file=\"Base.tt\" #>\nline two\n<#= EE.NoSuchMember #>\n");
+            ProjectManager.CurrentProject.TemplateVersion = "broken";
+            var log = new MemoryAppender();
+            ILoggerRepository repository = LogManager.GetRepository(typeof(T4TemplateProcessor).Assembly);
+            BasicConfigurator.Configure(repository, log);
+            try
+            {
+                using (var generator = new SyneroPackageGenerator { PackageName = "blog", SelectedEntity = "Author" })
+                {
+                    generator.Generate();
 
-            new Engine().ProcessTemplate(File.ReadAllText(file), host);
-
-            var error = host.Errors.Cast<System.CodeDom.Compiler.CompilerError>().First(e => !e.IsWarning);
-            Assert.Contains("NoSuchMember", error.ErrorText);
-            Assert.Equal(3, error.Line);
+                    Assert.Equal("", generator.Containers.Single(c => c.CodeType == ECodeType.Class).Source);
+                    Assert.Contains("class AuthorFactory", generator.Containers.Single(c => c.CodeType == ECodeType.Factory).Source);
+                }
+                foreach (var ev in log.GetEvents()) Console.WriteLine("LOG " + ev.Level + " " + ev.RenderedMessage);
+                Assert.Contains(log.GetEvents(), e => e.Level == Level.Error && e.RenderedMessage.StartsWith("At 3:") && e.RenderedMessage.Contains("NoSuchMember"));
+            }
+            finally
+            {
+                repository.ResetConfiguration();
+                Directory.Delete(broken, true);
+            }
         }
 
         private SaveAllPackage Draw(List<CodeContainer> containers)

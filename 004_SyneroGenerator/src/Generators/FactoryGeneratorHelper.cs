@@ -239,6 +239,7 @@ namespace Synero.Generator.Generators
 						result = "bool";
 						break;
 					case EFieldType.TYPE_DATETIME:
+					case EFieldType.TYPE_DATE:
 					case EFieldType.TYPE_TIME:
 						result = "DateTimeWrapper";
 						break;

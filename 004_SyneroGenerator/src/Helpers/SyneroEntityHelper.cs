@@ -223,11 +223,11 @@ namespace Synero.Generator.Helpers {
 						case "name":
 							ap = new AttributeParameter() {
 								Key = p.Name,
-								Value = ta.LowerName
+								Value = ta.Name
 							};
 							break;
 						case "value":
-                            string value = ta.LowerName;
+                            string value = ta.Name;
                             if(ta.Type == EHTMLControlType.HTML_FILE) {
                                 value = a.DbName;
                             }
