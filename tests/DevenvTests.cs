@@ -70,6 +70,29 @@ namespace LORDATIA.Tests
         }
 
         [Fact]
+        public void GridsKeepTheirNamesAndAddRowsTypedIntoTheNewRowLine()
+        {
+            EditEntityModel model = OpenModel("Post");
+            var lists = TestHelper.Field<DataGridView>(TestHelper.Field<EditEntityAttributes>(model, "manyToManyLists"), "dgvAttributes");
+            var fields = TestHelper.Field<DataGridView>(TestHelper.Field<EditEntityAttributes>(model, "entityAttributes"), "dgvAttributes");
+            lists.Focus();
+            lists.CurrentCell = lists.Rows[lists.NewRowIndex].Cells[0];
+            lists.BeginEdit(true);
+            lists.EditingControl.Text = "Labels";
+            lists.CurrentCell = lists.Rows[0].Cells[0];
+            fields.Focus();
+            fields.CurrentCell = fields.Rows[fields.NewRowIndex].Cells[0];
+
+            Workspace.SaveAll();
+
+            string package = File.ReadAllText(Path.Combine(dir, "blog.xml"));
+            Assert.Contains("Name=\"Title\" DbName=\"title\"", package.Substring(package.IndexOf("<Search>")));
+            Assert.Contains("Name=\"Tags\"", package);
+            Assert.Contains("Name=\"Labels\"", package);
+            Assert.Equal(3, ProjectManager.GetEntityByName("Post").Attributes.Count);
+        }
+
+        [Fact]
         public void CacheManagerChangesReachOpenTabsWithoutLosingTheirEdits()
         {
             TestHelper.Field<TextBox>(OpenModel("Post"), "txtTable").Text = "articles";

@@ -29,7 +29,7 @@ namespace CALRIRO.Devenv.Controls
         private void InitializeComponent()
         {
             this.lblMode = new System.Windows.Forms.Label();
-            this.dgvAttributes = new System.Windows.Forms.DataGridView();
+            this.dgvAttributes = new LORDATIA.Shared.Helpers.BindingGridView();
             this.FieldName = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.FieldType = new System.Windows.Forms.DataGridViewComboBoxColumn();
             this.PrimaryKey = new System.Windows.Forms.DataGridViewCheckBoxColumn();

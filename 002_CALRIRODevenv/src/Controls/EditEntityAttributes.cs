@@ -192,6 +192,8 @@ namespace CALRIRO.Devenv.Controls
         public void EndEdit()
         {
             dgvAttributes.EndEdit();
+            // Leaving the cell also takes out a new row that nothing was typed into.
+            dgvAttributes.CurrentCell = null;
         }
 
         private void removeAttributeByName(string name)

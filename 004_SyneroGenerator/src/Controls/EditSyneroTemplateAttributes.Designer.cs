@@ -18,7 +18,7 @@ namespace Synero.Generator.Controls
 		private void InitializeComponent()
 		{
 			this.lblMode = new System.Windows.Forms.Label();
-			this.dgvTemplateAttributes = new System.Windows.Forms.DataGridView();
+			this.dgvTemplateAttributes = new LORDATIA.Shared.Helpers.BindingGridView();
 			this.FieldName = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.TitleKey = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.TitleValue = new System.Windows.Forms.DataGridViewTextBoxColumn();
