@@ -137,6 +137,8 @@ namespace LORDATIA.Tests
         public void EntityFollowsGenerateEntityRules()
         {
             ApplyPosts();
+            var grid = Part<DataGridView>("dataFields");
+            grid.CurrentCell = grid.Rows[1].Cells[1];
             Entity entity = form.Entity;
 
             Assert.Equal("Post", entity.Name);
