@@ -235,6 +235,23 @@ namespace LORDATIA.Tests
         }
 
         [Fact]
+        public void CacheManagerKeepsTheLastCheckBoxClickWhenItsWindowCloses()
+        {
+            var form = new CacheManagerForm();
+            form.Show();
+            var grid = TestHelper.Field<DataGridView>(TestHelper.Field<CacheManagerControl>(form, "cacheManagerControl1"), "dgvEntities");
+            DataGridViewCell author = grid.Rows[1].Cells[1];
+            grid.CurrentCell = author;
+            grid.BeginEdit(true);
+            ((IDataGridViewEditingCell)author).EditingCellFormattedValue = true;
+            grid.NotifyCurrentCellDirty(true);
+
+            form.Close();
+
+            Assert.Contains(EFlag.CanCache, ProjectManager.GetEntityByName("Author").Flags);
+        }
+
+        [Fact]
         public void ParametersOfASelectAreEditedAndReturned()
         {
             TemplateAttribute author = Synero("Post").Attributes.First(a => a.Type == EHTMLControlType.HTML_SELECT);

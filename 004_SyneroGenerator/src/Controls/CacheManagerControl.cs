@@ -56,6 +56,10 @@ namespace Synero.Generator.Controls
         {
             base.OnLoad(e);
             drawCacheFlags();
+            // Under Mono a check box's value is handed on only when its cell is left, so the last
+            // click is ended here before the window closes.
+            if (ParentForm != null)
+                ParentForm.FormClosing += (sender, args) => dgvEntities.EndEdit();
         }
 
         /// <summary>
