@@ -44,7 +44,7 @@ namespace LORDATIA.Database.Controls
             this.cmbDatabase = new System.Windows.Forms.ComboBox();
             this.cmbTable = new System.Windows.Forms.ComboBox();
             this.lblTable = new System.Windows.Forms.Label();
-            this.dataFields = new System.Windows.Forms.DataGridView();
+            this.dataFields = new LORDATIA.Shared.Helpers.BindingGridView();
             this.clnToModel = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             this.clnToView = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             this.clnName = new System.Windows.Forms.DataGridViewTextBoxColumn();

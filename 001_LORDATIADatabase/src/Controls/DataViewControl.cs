@@ -130,9 +130,6 @@ namespace LORDATIA.Database.Controls
             // assigned again.
             dataFields.DataSource = null;
             dataFields.DataSource = source;
-            // Under Mono binding starts an edit of the first cell (EditOnEnter), which would write
-            // its old value back over the one set below when the cell is left.
-            dataFields.CancelEdit();
             
             foreach (DataGridViewRow row in dataFields.Rows)
             {

@@ -50,24 +50,15 @@ namespace LORDATIA.Shared.Helpers
         protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
         {
             var list = DataSource as IBindingList;
-            object added = m_added;
-            int index = list != null && added != null ? list.IndexOf(added) : -1;
-            if (index >= 0 && rowIndex != index && EndEdit())
+            int index = list != null && m_added != null ? list.IndexOf(m_added) : -1;
+            if (index >= 0 && rowIndex != index && EndEdit() && m_added != null)
             {
-                if (m_added != null)
-                    dropAdded();
-                if (!list.Contains(added) && rowIndex > index)
+                m_added = null;
+                rebind(list, () => list.RemoveAt(index));
+                if (rowIndex > index)
                     rowIndex--;
             }
             return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
-        }
-
-        private void dropAdded()
-        {
-            var list = (IBindingList)DataSource;
-            int index = list.IndexOf(m_added);
-            m_added = null;
-            rebind(list, () => list.RemoveAt(index));
         }
 
         private void rebind(IBindingList list, System.Action change)

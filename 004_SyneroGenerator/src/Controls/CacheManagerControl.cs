@@ -86,7 +86,7 @@ namespace Synero.Generator.Controls
 
         private void dgvEntities_CurrentCellDirtyStateChanged(object sender, EventArgs e)
         {
-            // A check box writes its value at once, not when the row is left.
+            // Commits a check box edit at once; Mono hands the value on only when the cell is left.
             if (dgvEntities.IsCurrentCellDirty)
                 dgvEntities.CommitEdit(DataGridViewDataErrorContexts.Commit);
         }
