@@ -7,8 +7,9 @@ namespace LORDATIA.Shared.Helpers
     /// A grid bound to a list, whose new-row line and first cell work under Mono. Mono's grid adds
     /// twice to a bound list when the new-row line is entered and throws when it is left, so the
     /// item is added here with the grid unbound, and taken out again when its row is left without
-    /// a value typed into it. Binding starts an edit of the first cell with an empty editor, which
-    /// a later end of the edit would write into the cell, so that edit is cancelled.
+    /// a value typed into it. Binding, and binding again when the handle is made (when a hidden tab
+    /// is first shown), starts an edit of the first cell with an empty editor, which a later end
+    /// of the edit would write into the cell, so that edit is cancelled.
     /// </summary>
     public class BindingGridView : DataGridView
     {
@@ -18,6 +19,12 @@ namespace LORDATIA.Shared.Helpers
         {
             m_added = null;
             base.OnDataSourceChanged(e);
+            CancelEdit();
+        }
+
+        protected override void OnHandleCreated(System.EventArgs e)
+        {
+            base.OnHandleCreated(e);
             CancelEdit();
         }
 
