@@ -74,9 +74,10 @@ namespace CALRIRO.Devenv.Controls
             // its new name only on the next save.
             this.Parent.Text = m_entity.Name;
 
-            // Pending grid edits are committed before the model is read, or the last cell change
-            // would be lost.
+            // Pending grid edits of both tabs are committed before they are read, or the last cell
+            // change would be lost.
             m_editEntityModel.EndEdit();
+            m_editSyneroEntity.EndEdit();
 
             // The saved entity returned by ProjectManager replaces the local one, so Set reloads
             // the controls from it.

@@ -21,6 +21,12 @@ namespace Synero.Generator.Controls {
             }
         }
 
+        public void EndEdit() {
+            // Both grids commit pending cell edits before get hands their lists on.
+            templateAttributes.EndEdit();
+            searchMode.EndEdit();
+        }
+
         private SyneroEntity get() {
             int time;
             // A non-numeric or empty cache time fails TryParse and becomes 0, with no error shown.

@@ -105,6 +105,16 @@ namespace Synero.Generator.Controls
 		}
 		#endregion
 
+		/// <summary>
+		/// Commits a pending cell edit and leaves the cell, which also takes out a new row that
+		/// nothing was typed into.
+		/// </summary>
+		public void EndEdit()
+		{
+			dgvTemplateAttributes.EndEdit();
+			dgvTemplateAttributes.CurrentCell = null;
+		}
+
 		#region Constructors
 
 		public EditSyneroTemplateAttributes()
