@@ -117,7 +117,7 @@ namespace LORDATIA.Database.Controls
 
         /// <summary>
         /// Loads fields and references for the selected table and binds them, then marks each row's
-        /// first column.
+        /// first two columns.
         /// </summary>
         private void tableGenerated_generateTableData()
         {
@@ -145,6 +145,8 @@ namespace LORDATIA.Database.Controls
                     row.Tag = item.FieldId;
                     row.Cells[0].Value = isNotVirtual;
                     row.Cells[0].ReadOnly = !isNotVirtual;
+                    // Every field starts in the view; the value is set, as Mono draws no NullValue.
+                    row.Cells[clnToView.Index].Value = true;
                 }
             }
         }
