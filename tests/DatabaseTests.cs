@@ -110,10 +110,13 @@ namespace LORDATIA.Tests
             var names = grid.Rows.Cast<DataGridViewRow>().Select(r => ((DatabaseField)r.DataBoundItem).Name).ToList();
             Assert.Equal(new[] { "id", "title", "authorId", "author.id", "author.name" }, names);
             Assert.True(TestHelper.Field<Button>(form, "btnOK").Enabled);
+            Assert.All(grid.Rows.Cast<DataGridViewRow>(), r => Assert.Equal(true, r.Cells["clnToView"].Value));
+            grid.Rows[1].Cells["clnToView"].Value = false;
 
             Part<Button>("btnToView").PerformClick();
             var sql = Part<RichTextBox>("txtSql");
             Assert.StartsWith("CREATE OR REPLACE VIEW", sql.Text);
+            Assert.DoesNotContain("title", sql.Text);
             Assert.Equal(Color.Green, sql.ForeColor);
 
             TestHelper.AnsweringMessageBoxes(() => { Part<Button>("btnIntoDatabase").PerformClick(); return 0; });

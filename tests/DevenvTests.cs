@@ -72,6 +72,7 @@ namespace LORDATIA.Tests
         [Fact]
         public void GridsKeepTheirNamesAndAddRowsTypedIntoTheNewRowLine()
         {
+            OpenModel("Author");
             EditEntityModel model = OpenModel("Post");
             var lists = TestHelper.Field<DataGridView>(TestHelper.Field<EditEntityAttributes>(model, "manyToManyLists"), "dgvAttributes");
             var fields = TestHelper.Field<DataGridView>(TestHelper.Field<EditEntityAttributes>(model, "entityAttributes"), "dgvAttributes");
@@ -90,6 +91,24 @@ namespace LORDATIA.Tests
             Assert.Contains("Name=\"Tags\"", package);
             Assert.Contains("Name=\"Labels\"", package);
             Assert.Equal(3, ProjectManager.GetEntityByName("Post").Attributes.Count);
+
+            Workspace.OpenEntityTab("template");
+            var template = TestHelper.Field<EditSyneroEntity>(Workspace.SelectedTab.Controls[0], "m_editSyneroEntity");
+            var attributes = TestHelper.Field<DataGridView>(TestHelper.Field<EditSyneroTemplateAttributes>(template, "templateAttributes"), "dgvTemplateAttributes");
+            var search = TestHelper.Field<DataGridView>(TestHelper.Field<EditSyneroTemplateAttributes>(template, "searchMode"), "dgvTemplateAttributes");
+            attributes.Focus();
+            attributes.CurrentCell = attributes.Rows[attributes.NewRowIndex].Cells[0];
+            search.Focus();
+            search.CurrentCell = search.Rows[search.NewRowIndex].Cells[0];
+            search.BeginEdit(true);
+            search.EditingControl.Text = "extra2";
+
+            Workspace.SaveAll();
+            Workspace.SaveAll();
+
+            string templates = File.ReadAllText(Path.Combine(dir, "blog.SyneroEntity.xml"));
+            Assert.Contains("Name=\"extra2\"", templates);
+            Assert.DoesNotContain("<TemplateAttribute Type", templates);
         }
 
         [Fact]

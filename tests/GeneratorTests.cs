@@ -135,7 +135,6 @@ namespace LORDATIA.Tests
                     Assert.Equal("", generator.Containers.Single(c => c.CodeType == ECodeType.Class).Source);
                     Assert.Contains("class AuthorFactory", generator.Containers.Single(c => c.CodeType == ECodeType.Factory).Source);
                 }
-                foreach (var ev in log.GetEvents()) Console.WriteLine("LOG " + ev.Level + " " + ev.RenderedMessage);
                 Assert.Contains(log.GetEvents(), e => e.Level == Level.Error && e.RenderedMessage.StartsWith("At 3:") && e.RenderedMessage.Contains("NoSuchMember"));
             }
             finally
