@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using LORDATIA.Database.Controls;
 using LORDATIA.Database.Forms;
 using LORDATIA.Database.Objects;
+using LORDATIA.Database.Objects.Connections;
 using LORDATIA.Shared.Model;
 using MySql.Data.MySqlClient;
 using Npgsql;
@@ -125,6 +126,43 @@ namespace LORDATIA.Tests
 
         protected abstract string ViewQuery { get; }
 
+        protected abstract Connection NewConnection(string password);
+
+        [Fact]
+        public void ReferencedTablesForeignKeyAndDoubleColumnsMakeAnEntity()
+        {
+            Run(database, "CREATE TABLE reviews (id INT PRIMARY KEY, score DOUBLE PRECISION, grade CHAR(2), post_id INT NOT NULL REFERENCES posts(id))");
+            TestHelper.AnsweringMessageBoxes(() => { Apply(PostsTable.Replace("posts", "reviews")); return 0; });
+
+            Entity entity = ((DatabaseTable)Part<ComboBox>("cmbTable").SelectedItem).GenerateEntity();
+            Assert.Equal(EFieldType.TYPE_FLOAT, entity.Attributes.Single(a => a.Name == "score").FieldType);
+            Assert.Equal("Post", entity.Attributes.Single(a => a.Name == "post_id").ForeignKey);
+            Assert.Null(entity.Attributes.Single(a => a.Name == "post_id.authorId").ForeignKey);
+        }
+
+        [Fact]
+        public void ConnectionTakesSettingsChangedBeforeItOpensAndQuotesLiterals()
+        {
+            Connection connection = NewConnection("wrong");
+            Assert.False(TestHelper.AnsweringMessageBoxes(() => connection.Open()));
+            connection.Password = "lordatia";
+            TestHelper.AnsweringMessageBoxes(() => connection.Database = database);
+            try
+            {
+                Assert.Equal(new[] { "authors", "posts" }, connection.GetTables().Select(t => t.Name.Replace("public.", "")));
+                const string literal = "say \"hi\" \\ 'x'";
+                using (var reader = connection.ExecuteReader("SELECT " + connection.QuoteData(literal)))
+                {
+                    reader.Read();
+                    Assert.Equal(literal, reader.GetString(0));
+                }
+            }
+            finally
+            {
+                connection.Close();
+            }
+        }
+
         [Fact]
         public void ForeignKeyNotEndingInIdGetsItsJoin()
         {
@@ -169,6 +207,11 @@ namespace LORDATIA.Tests
         protected override string PostsTable { get { return "posts"; } }
         protected override string ViewQuery { get { return "SELECT `author.name` FROM getPosts"; } }
 
+        protected override Connection NewConnection(string password)
+        {
+            return Connection.CreateConnection<MyConnection>("new", "lordatia", password, "127.0.0.1", "3306", "");
+        }
+
         protected override DbConnection ServerConnection(string db)
         {
             return new MySqlConnection("Server=127.0.0.1;Port=3306;User Id=lordatia;Password=lordatia;" + (db == null ? "" : "Database=" + db));
@@ -183,6 +226,26 @@ namespace LORDATIA.Tests
                     "CREATE TABLE authors (id INT NOT NULL PRIMARY KEY, name VARCHAR(100) NOT NULL)",
                     "CREATE TABLE posts (id INT NOT NULL PRIMARY KEY, title VARCHAR(200) NOT NULL, authorId INT NOT NULL, FOREIGN KEY (authorId) REFERENCES authors(id))"
                 };
+            }
+        }
+
+        [Fact]
+        public void ConfigConnectionWithADatabaseLoadsAndOpensOnIt()
+        {
+            string config = AppDomain.CurrentDomain.BaseDirectory + "/Database.config";
+            string saved = File.ReadAllText(config);
+            try
+            {
+                File.WriteAllText(config, "<Connections><Connections><MyConnection><Name>withdb</Name><User>lordatia</User><Server>127.0.0.1</Server><Port>3306</Port><Password>lordatia</Password><Database>" + database + "</Database></MyConnection></Connections></Connections>");
+                TestHelper.AnsweringMessageBoxes(() => { ConnectionFactory.LoadConnectionsConfiguration(); return 0; });
+                Connection connection = ConnectionFactory.GetConnection("withdb");
+                Assert.Equal(new[] { "authors", "posts" }, connection.GetTables().Select(t => t.Name));
+                connection.Close();
+            }
+            finally
+            {
+                File.WriteAllText(config, saved);
+                ConnectionFactory.LoadConnectionsConfiguration();
             }
         }
 
@@ -226,6 +289,11 @@ namespace LORDATIA.Tests
         protected override string ConnectionName { get { return "PostgreSQL"; } }
         protected override string PostsTable { get { return "public.posts"; } }
         protected override string ViewQuery { get { return "SELECT \"author.name\" FROM \"getPosts\""; } }
+
+        protected override Connection NewConnection(string password)
+        {
+            return Connection.CreateConnection<PgConnection>("new", "lordatia", password, "127.0.0.1", "5432", "");
+        }
 
         protected override DbConnection ServerConnection(string db)
         {

@@ -178,6 +178,7 @@ namespace LORDATIA.Database.Objects
                 case "text":
                 case "varchar":
                 case "char":
+                case "bpchar":
                     this.type = EFieldType.TYPE_STRING;
                     return;
 
@@ -201,6 +202,8 @@ namespace LORDATIA.Database.Objects
 
                 case "float":
                 case "float4":
+                case "float8":
+                case "double":
                 case "double precision":
                     this.type = EFieldType.TYPE_FLOAT;
                     return;

@@ -152,9 +152,10 @@ namespace LORDATIA.Database.Objects
 
                     foreach (var tableField in table.Fields.Values)
                     {
-                        // This renames the related table's own field object, so calling this twice
-                        // prefixes the name again, for example "author.author.name".
-                        tableField.Name = prefix + "." + tableField.Name;
+                        // This renames the related table's own field object; a field that already
+                        // has the prefix keeps it, so a second call gives no "author.author.name".
+                        if (!tableField.Name.StartsWith(prefix + "."))
+                            tableField.Name = prefix + "." + tableField.Name;
                         list.Add(tableField);
                     }
                 }
@@ -242,7 +243,9 @@ namespace LORDATIA.Database.Objects
             {
                 Shared.Model.Attribute stAttribute = new Shared.Model.Attribute();
 
-                if (!f.ForeignKey)
+                // A related table's field keeps its "prefix.column" name, even when it is a foreign
+                // key of that table: its column number is not one of this table's relations.
+                if (!f.ForeignKey || f.Name.Contains("."))
                 {
                     stAttribute.DbName = f.Name;
                 }
@@ -251,8 +254,7 @@ namespace LORDATIA.Database.Objects
                     // The same prefix as the field list: "authorId" gives "author", "paidId" "paid".
                     stAttribute.DbName = Inflector.GetInnerFieldPrefix(f.Name);
                     // Throws KeyNotFoundException when a foreign key column has no entry in
-                    // relations, for example after LoadReferences wasn't called. Prefixed fields
-                    // from related tables also come here if their own ForeignKey flag is set.
+                    // relations, for example after LoadReferences wasn't called.
                     string name = relations[f.FieldId].Name.Contains(".") ? relations[f.FieldId].Name.Split('.')[1] : relations[f.FieldId].Name;
 
                     stAttribute.ForeignKey = Inflector.Singularize(name.Substring(0, 1).ToUpper() + name.Remove(0, 1));

@@ -45,8 +45,8 @@ namespace LORDATIA.Database.Objects.Connections
 		public override void Close()
 		{
 			// Only an open connection is disposed and nulled; a closed one keeps its objects and
-			// Open reuses them.
-			if (this.connection.State == ConnectionState.Open)
+			// Open reuses them with the current settings.
+			if (this.connection != null && this.connection.State == ConnectionState.Open)
 			{
 				this.connection.Close();
 				this.cmd.Dispose();
@@ -71,6 +71,8 @@ namespace LORDATIA.Database.Objects.Connections
 				}
 				if (this.connection.State != ConnectionState.Open)
 				{
+					// A connection that is not open takes the settings changed since it was built.
+					this.connection.ConnectionString = this.GetConnectionString();
 					this.connection.Open();
 				}
 			}
@@ -392,7 +394,7 @@ namespace LORDATIA.Database.Objects.Connections
 
 		public override string QuoteData(string str)
 		{
-			return string.Format("\"{0}\"", str);
+			return string.Format("\"{0}\"", str == null ? null : MySqlHelper.EscapeString(str));
 		}
 
 	}

@@ -111,6 +111,8 @@ namespace LORDATIA.Database.Objects.Connections
 
                 if (connection.State != System.Data.ConnectionState.Open)
                 {
+                    // A connection that is not open takes the settings changed since it was built.
+                    connection.ConnectionString = GetConnectionString();
                     connection.Open();
                 }
             }
@@ -414,8 +416,8 @@ namespace LORDATIA.Database.Objects.Connections
                 {
                     var tableSplited = rel.Name.Split('.');
                     string innerTable = "";
-                    // A nullable foreign key column gets INNER JOIN and a non-nullable one gets
-                    // LEFT JOIN.
+                    // Nullable holds attnotnull here: a NOT NULL foreign key column gets INNER
+                    // JOIN and a nullable one LEFT JOIN, which keeps rows without a reference.
                     string joinType = table.Fields[rel.ReferencedFieldIndex.Value].Nullable ? "INNER" : "LEFT";
 
                     foreach (var t in tableSplited)
