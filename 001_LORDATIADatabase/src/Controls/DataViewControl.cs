@@ -104,7 +104,7 @@ namespace LORDATIA.Database.Controls
         private void btnToView_Click(Object sender, EventArgs e)
         {
             // The view SQL is locked after generation so the text that was run matches the text
-            // shown.
+            // shown; the next change of state unlocks it.
             txtSql.Text = generateDatabaseTableInfo("clnToView").GenerateView();
             txtSql.ReadOnly = true;
 
@@ -277,8 +277,9 @@ namespace LORDATIA.Database.Controls
                             }
                             else if (cmbConnection.Items.Count == 1)
                             {
+                                // Error is terminal, so it is not overwritten below.
                                 this.changeStateTo(EDataViewState.Error);
-                                break;
+                                return;
                             }
                             else
                             {
@@ -355,6 +356,8 @@ namespace LORDATIA.Database.Controls
                     }
             }
 
+            // The generated view is locked only until the state changes and clears it.
+            this.txtSql.ReadOnly = false;
             // Skipped when a nested call already changed state and this call returned early.
             m_currentState = state;
         }
