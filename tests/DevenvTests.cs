@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CALRIRO.Devenv.Controls;
 using CALRIRO.Devenv.Forms;
@@ -109,6 +111,32 @@ namespace LORDATIA.Tests
             string templates = File.ReadAllText(Path.Combine(dir, "blog.SyneroEntity.xml"));
             Assert.Contains("Name=\"extra2\"", templates);
             Assert.DoesNotContain("<TemplateAttribute Type", templates);
+        }
+
+        /// <summary>
+        /// Drops the grid's new-row line onto its first row, as a drag from the empty last line does.
+        /// </summary>
+        private static void DropNewRowLineOnFirstRow(DataGridView grid)
+        {
+            Rectangle first = grid.GetRowDisplayRectangle(0, false);
+            Point target = grid.PointToScreen(new Point(first.X + 5, first.Y + 5));
+            var drop = new DragEventArgs(new DataObject(grid.Rows[grid.NewRowIndex]), 0, target.X, target.Y, DragDropEffects.Move, DragDropEffects.Move);
+            typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { drop });
+        }
+
+        [Fact]
+        public void DraggingTheNewRowLineMovesNoRow()
+        {
+            EditEntityModel model = OpenModel("Post");
+            DropNewRowLineOnFirstRow(TestHelper.Field<DataGridView>(TestHelper.Field<EditEntityAttributes>(model, "entityAttributes"), "dgvAttributes"));
+            Assert.Equal(new[] { "Id", "Title", "AuthorId" }, TestHelper.Field<EditEntityAttributes>(model, "entityAttributes").Attributes.Select(a => a.Name));
+
+            Workspace.OpenEntityTab("template");
+            var template = TestHelper.Field<EditSyneroEntity>(Workspace.SelectedTab.Controls[0], "m_editSyneroEntity");
+            var grid = TestHelper.Field<DataGridView>(TestHelper.Field<EditSyneroTemplateAttributes>(template, "templateAttributes"), "dgvTemplateAttributes");
+            object first = grid.Rows[0].DataBoundItem;
+            DropNewRowLineOnFirstRow(grid);
+            Assert.Same(first, grid.Rows[0].DataBoundItem);
         }
 
         [Fact]

@@ -188,7 +188,11 @@ namespace LORDATIA.Tests
                 "lib/blog.content/blog.content.xml",
             }.OrderBy(f => f), written);
             Assert.Equal("<?php // Post Class", File.ReadAllText(Path.Combine(dir, "lib/blog.content/Post.php")));
-            Assert.Contains("SavePost", File.ReadAllText(Path.Combine(dir, "lib/blog.content/blog.content.xml")));
+            string actions = File.ReadAllText(Path.Combine(dir, "lib/blog.content/blog.content.xml"));
+            Assert.Contains("SavePost", actions);
+            Assert.Contains("GetTagList", actions);
+            Assert.DoesNotContain("SaveTag", actions);
+            Assert.DoesNotContain("Author", actions);
         }
 
         [Fact]
@@ -212,6 +216,24 @@ namespace LORDATIA.Tests
         }
 
         [Fact]
+        public void TitlesComeFromTheDefaultLanguageOfTranslationsXml()
+        {
+            string file = Path.Combine(Path.GetDirectoryName(typeof(TranslationHelper).Assembly.Location), "Translations.xml");
+            File.WriteAllText(file, "<translations><language default=\"true\"><!-- titles --><item key=\"Rating\" value=\"Score\" /></language></translations>");
+            try
+            {
+                TranslationHelper.Initialized = false;
+                Assert.True(TranslationHelper.Load());
+                Assert.Equal("Score", Synero("Post").Attributes.Single(a => a.Name == "Rating").TitleValue);
+            }
+            finally
+            {
+                File.Delete(file);
+                TranslationHelper.Translations.Clear();
+            }
+        }
+
+        [Fact]
         public void CacheManagerBuildsDependenciesFromForeignKeysOnce()
         {
             Entity post = ProjectManager.GetEntityByName("Post");
@@ -219,6 +241,8 @@ namespace LORDATIA.Tests
             post.Attributes.Add(new Attribute { Name = "StatusId", DbName = "statusId", ForeignKey = "Status", FieldType = EFieldType.TYPE_INTEGER });
             post.Attributes.Add(new Attribute { Name = "ImageId", DbName = "imageId", ForeignKey = "VfsFile", FieldType = EFieldType.TYPE_INTEGER });
             post.Attributes.Add(new Attribute { Name = "OrderId", DbName = "orderId", ForeignKey = "Order", FieldType = EFieldType.TYPE_INTEGER });
+            post.Attributes.Add(new Attribute { Name = "TagId", DbName = "tagId", ForeignKey = "Tag", FieldType = EFieldType.TYPE_INTEGER });
+            ProjectManager.GetEntityByName("Tag").Table = "author";
 
             using (var control = new CacheManagerControl())
             {
@@ -230,7 +254,7 @@ namespace LORDATIA.Tests
 
             Assert.Contains(EFlag.CanCache, ProjectManager.GetEntityByName("Author").Flags);
 
-            Assert.Equal("authors orders", SyneroEntityManager.Cache["Post"].CacheDependencies);
+            Assert.Equal("authors orders author", SyneroEntityManager.Cache["Post"].CacheDependencies);
         }
 
         [Fact]
@@ -266,6 +290,9 @@ namespace LORDATIA.Tests
                 Assert.Equal("$writers", parameters.Single(p => p.Key == "values").Value);
                 Assert.Equal("title", parameters.Single(p => p.Key == "dataValue").Value);
             }
+            TemplateAttribute title = Synero("Post").Attributes.Single(a => a.Name == "author.title");
+            Assert.Equal(new[] { "author.title", "author.title" }, new[] { title.GetParamValue("name"), title.GetParamValue("value") });
+            Assert.False(title.ContainsParamKey("values"));
         }
     }
 }

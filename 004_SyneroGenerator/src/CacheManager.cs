@@ -28,8 +28,10 @@ namespace Synero.Generator
                     continue;
                 }
                 var foreignEntity = ProjectManager.GetEntityByName(attr.ForeignKey);
+                // Each listed table ends with a space, so a table whose name is part of a listed
+                // one is not taken for it.
                 if (foreignEntity==null || 
-                    dependencies.Contains(foreignEntity.Table))
+                    (" " + dependencies).Contains(" " + foreignEntity.Table + " "))
                 {
                     continue;
                 }

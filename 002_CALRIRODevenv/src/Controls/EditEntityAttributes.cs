@@ -287,7 +287,8 @@ namespace CALRIRO.Devenv.Controls
             if (e.Effect == DragDropEffects.Move)
             {
                 var rowToMove = e.Data.GetData(typeof (DataGridViewRow)) as DataGridViewRow;
-                if (rowToMove != null)
+                // The new-row line holds no item and is not moved.
+                if (rowToMove != null && !rowToMove.IsNewRow)
                 {
                     var attribute = (Attribute) rowToMove.DataBoundItem;
                     dgvAttributes.Rows.Remove(rowToMove);

@@ -254,8 +254,8 @@ namespace Synero.Generator.Controls
 				DataGridViewRow rowToMove = e.Data.GetData( typeof( DataGridViewRow ) ) as DataGridViewRow;
 
 				// A drop on empty space or a header gives -1 and is ignored; the upper bound keeps
-				// Insert within the bound list.
-				if( rowToMove != null && rowIndexOfItemUnderMouseToDrop >= 0 && rowIndexOfItemUnderMouseToDrop < m_attributes.Count )
+				// Insert within the bound list. The new-row line holds no item and is not moved.
+				if( rowToMove != null && !rowToMove.IsNewRow && rowIndexOfItemUnderMouseToDrop >= 0 && rowIndexOfItemUnderMouseToDrop < m_attributes.Count )
 				{
 					Model.TemplateAttribute data = (Model.TemplateAttribute)rowToMove.DataBoundItem;
 

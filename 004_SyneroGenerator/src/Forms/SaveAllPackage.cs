@@ -266,8 +266,9 @@ namespace Synero.Generator.Forms
                 }
                 if (doSave)
                 {
-                    // Built from every container in the dialog, not only the checked ones.
-                    ActionGeneratorHelper.GenerateActionsXml(actionsPath, m_containers);
+                    // Built from the containers shown in the dialog whose file is there now: those
+                    // just saved and those written before. Filtered ones have no save directory.
+                    ActionGeneratorHelper.GenerateActionsXml(actionsPath, m_containers.FindAll(c => c.SaveDirectory != null && c.FileExists()));
                 }
             }
         }

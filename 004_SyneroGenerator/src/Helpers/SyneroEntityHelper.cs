@@ -106,6 +106,7 @@ namespace Synero.Generator.Helpers {
                     ta2.Type = EHTMLControlType.HTML_INPUT;
                     ta2.Name = a.DbName + ".title";
                     ta2.TitleValue = "";
+                    ta2.Parameters = null;
                     GenerateDefaultParameters(ta2, a, e);
                 if(a.Name != "statusId") {
                     childs.Add(ta);

@@ -73,12 +73,11 @@ namespace Synero.Generator.Helpers
 
                 if (isDefault)
                 {
-                    // Only elements with both key and value attributes count; other child nodes
-                    // are skipped. Attributes is null for text and comment nodes, which would
-                    // throw here.
+                    // Only elements with both key and value attributes count; other child nodes,
+                    // such as text and comments, whose Attributes is null, are skipped.
                     foreach (XmlNode node in language.ChildNodes)
                     {
-                        if (node.Attributes["key"] != null && node.Attributes["value"] != null)
+                        if (node.Attributes != null && node.Attributes["key"] != null && node.Attributes["value"] != null)
                         {
                             string key = node.Attributes["key"].Value;
                             string val = node.Attributes["value"].Value;

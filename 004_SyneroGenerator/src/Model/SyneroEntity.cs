@@ -78,12 +78,12 @@ namespace Synero.Generator.Model
         #region Constructors
 
         /// <summary>
-        /// Only Search is initialised; Attributes stays null until assigned, and Clone would then
-        /// throw.
+        /// Both lists start empty, so an entity read without attribute elements can be cloned.
         /// </summary>
         public SyneroEntity()
         {
             Search = new BindingList<TemplateAttribute>();
+            Attributes = new BindingList<TemplateAttribute>();
         }
 
         #endregion Constructors
