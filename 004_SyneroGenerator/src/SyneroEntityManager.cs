@@ -40,9 +40,8 @@ namespace Synero.Generator
         {
             // The PackageLoaded sender is expected to be the Package itself.
             Package p = (Package)sender;
-            // Adds to the cache without clearing it, so loading a package whose entities are
-            // already cached makes Dictionary.Add throw; the catch in loadPackage turns that into
-            // false.
+            // Adds to the cache without clearing it; settings read for entities already cached
+            // replace the cached ones.
             loadPackage(p.Name);
         }
 
@@ -110,9 +109,9 @@ namespace Synero.Generator
                 // is left as it was.
                 if (entities.Count > 0)
                 {
-                    // Result reflects only the last package written; an earlier failure is
-                    // overwritten by a later success.
-                    result = savePackage(entities, string.Format("{0}\\{1}.SyneroEntity.xml", ProjectManager.CurrentProject.ProjectFile.Directory.FullName, pkg.Name));
+                    // Save comes first so an earlier failure does not skip later packages, and a
+                    // later success does not hide it.
+                    result = savePackage(entities, string.Format("{0}\\{1}.SyneroEntity.xml", ProjectManager.CurrentProject.ProjectFile.Directory.FullName, pkg.Name)) && result;
                 }
             }
 
@@ -125,11 +124,9 @@ namespace Synero.Generator
             bool result = true;
             try
             {
-                // The stream is closed only on success; if Serialize throws, the handle stays open
-                // until finalized.
-                Stream fileSTream = File.Create(filename);
-                xmlSerializer.Serialize(fileSTream, package);
-                fileSTream.Close();
+                // The stream is closed also when Serialize throws.
+                using (Stream fileSTream = File.Create(filename))
+                    xmlSerializer.Serialize(fileSTream, package);
             }
             catch (Exception ex)
             {
@@ -147,7 +144,7 @@ namespace Synero.Generator
 
             foreach (Package pkg in ProjectManager.CurrentProject.Packages)
             {
-                // Like Save, returns only the outcome of the last package.
+                // Returns only the outcome of the last package.
                 retVal = loadPackage(pkg.Name);
             }
             return retVal;
@@ -178,9 +175,9 @@ namespace Synero.Generator
                         List<SyneroEntity> syneroEntities = (List<SyneroEntity>) xmlSerializer.Deserialize(fs);
                         foreach (SyneroEntity entity in syneroEntities)
                         {
-                            // Throws on duplicate entity names, both within one file and across
-                            // packages, since all share one cache keyed by name.
-                            m_syneroEntityCache.Add(entity.Name, entity);
+                            // All packages share one cache keyed by name; the settings read last
+                            // replace an entity already cached.
+                            m_syneroEntityCache[entity.Name] = entity;
                         }
                     }
                 }

@@ -39,7 +39,7 @@ namespace Synero.Generator.Helpers
         {
             var currentDir = Environment.CurrentDirectory;
             // Switched so relative paths inside the template resolve against workingDirectory;
-            // restored after rendering, but not if reading or processing throws.
+            // restored after rendering, also when reading or processing throws.
             Environment.CurrentDirectory = workingDirectory;
 
             var parameters = new Dictionary<string, PropertyData>
@@ -51,11 +51,17 @@ namespace Synero.Generator.Helpers
             Engine engine = new Engine();
 
             host.TemplateFileValue = templateFile;
-            var input = File.ReadAllText(templateFile);
-            var output = engine.ProcessTemplate(input, host);
+            try
+            {
+                var input = File.ReadAllText(templateFile);
+                var output = engine.ProcessTemplate(input, host);
 
-            code = output;
-            Environment.CurrentDirectory = currentDir;
+                code = output;
+            }
+            finally
+            {
+                Environment.CurrentDirectory = currentDir;
+            }
 
             // On failure each error is logged with line, column, number, text and file, and false
             // is returned.
