@@ -1,13 +1,16 @@
 using System;
-using System.IO;
+using System.Diagnostics;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using CALRIRO.Devenv.Controls;
 using CALRIRO.Devenv.Forms;
 using LORDATIA.Shared;
 using LORDATIA.Shared.Model;
+using Microsoft.Win32;
 using Synero.Generator;
 using Synero.Generator.Controls;
 using Xunit;
@@ -55,6 +58,24 @@ namespace LORDATIA.Tests
             Assert.Equal(new[] { "blog", "shop" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text));
             Assert.Equal(new[] { "Post", "Author", "Tag" }, root.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
             Assert.Contains("sample", form.Text);
+        }
+
+        [Fact]
+        public void InstallRegistersTheQuotedOpenCommand()
+        {
+            // Mono keeps the machine registry in files, under this folder for the program and this test.
+            string registry = Path.Combine(dir, "registry");
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
+            string program = typeof(MainForm).Assembly.Location;
+            string values = Path.Combine(registry, "LocalMachine", "software", "classes", "lordatia", "shell", "open", "command", "values.xml");
+            using (Process process = Process.Start(new ProcessStartInfo("mono", "\"" + program + "\" /install") { UseShellExecute = false }))
+            {
+                for (int i = 0; i < 150 && !File.Exists(values); i++)
+                    Thread.Sleep(200);
+                process.Kill();
+            }
+
+            Assert.Equal("\"" + program + "\" \"%1\"", Registry.GetValue(@"HKEY_LOCAL_MACHINE\Software\Classes\LORDATIA\shell\open\command", "", null));
         }
 
         [Fact]

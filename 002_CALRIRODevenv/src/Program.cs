@@ -22,7 +22,8 @@ namespace CALRIRO.Devenv
             string packageFile = null;
             var args = Environment.GetCommandLineArgs();
             // Only a single argument is read. /install and /uninstall update the file association
-            // and then still open the main window.
+            // and then still open the main window. The open command quotes the program and the
+            // file, so paths with spaces stay one argument each.
             if (args.Length == 2)
             {
                 switch (args[1])
@@ -30,13 +31,13 @@ namespace CALRIRO.Devenv
                     case "/install":
                         RegistrationHelper.RegisterFileAssociations(ProgId, false,
                             AppId,
-                            Assembly.GetEntryAssembly().Location + " %1",
+                            "\"" + Assembly.GetEntryAssembly().Location + "\" \"%1\"",
                             Extension);
                         break;
                     case "/uninstall":
                         RegistrationHelper.UnregisterFileAssociations(ProgId, false,
                             AppId,
-                            Assembly.GetEntryAssembly().Location + " %1",
+                            "\"" + Assembly.GetEntryAssembly().Location + "\" \"%1\"",
                             Extension);
                         break;
                     default:
