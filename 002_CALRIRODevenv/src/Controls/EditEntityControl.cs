@@ -70,10 +70,6 @@ namespace CALRIRO.Devenv.Controls
         /// </summary>
         public void SaveEntity()
         {
-            // The parent's caption takes the name held before this save, so a renamed entity shows
-            // its new name only on the next save.
-            this.Parent.Text = m_entity.Name;
-
             // Pending grid edits of both tabs are committed before they are read, or the last cell
             // change would be lost.
             m_editEntityModel.EndEdit();
@@ -87,6 +83,8 @@ namespace CALRIRO.Devenv.Controls
 
             SyneroEntityManager.UpdateSyneroEntity(m_editSyneroEntity.SyneroEntity);
             Set(newEntity);
+            // The parent's caption takes the saved name, so a renamed entity shows it at once.
+            this.Parent.Text = m_entity.Name;
         }
 
         private TabPage createTemplateTabPage()

@@ -44,6 +44,13 @@ namespace CALRIRO.Devenv.Controls
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                // The static events would otherwise keep this control alive and drawing.
+                ProjectManager.ProjectLoaded -= ProjectManager_ProjectChanged;
+                ProjectManager.ProjectChanged -= ProjectManager_ProjectChanged;
+                ProjectManager.EntityUpdated -= ProjectManager_ProjectChanged;
+            }
             base.Dispose(disposing);
         }
 
@@ -207,7 +214,7 @@ namespace CALRIRO.Devenv.Controls
             initMenu();
 
             // ProjectManager events are static, so they keep this control alive and calling Draw
-            // until the handlers are removed.
+            // until the handlers are removed, which Dispose does.
             ProjectManager.ProjectLoaded -= ProjectManager_ProjectChanged;
             ProjectManager.ProjectChanged -= ProjectManager_ProjectChanged;
             ProjectManager.EntityUpdated -= ProjectManager_ProjectChanged;

@@ -24,6 +24,13 @@ namespace CALRIRO.Devenv.Controls
             CloseAll();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                ProjectManager.ProjectChanged -= ProjectManager_ProjectChanged;
+            base.Dispose(disposing);
+        }
+
         private static EditEntityControl editor(TabPage page)
         {
             return (EditEntityControl)page.Controls[0];
