@@ -175,7 +175,7 @@ namespace Synero.LanguageEditor.Factories
         {
             if (word.Code == null)
             {
-                return EWordErrors.GroupDuplicated;
+                return EWordErrors.WordCodeInvalid;
             }
 
             // With isNew false, an existing word with this code is replaced further down.

@@ -339,13 +339,12 @@ namespace Synero.LanguageEditor.Forms
                         }
                         catch (Exception)
                         {
-
+                            row.Cells["chObjectName"].ToolTipText = @"Unable to declinate object translation.";
                         }
                     }
                     else
                     {
-                        // The tooltip is set only in this branch; a row whose service call throws
-                        // keeps its old tooltip and empty cells.
+                        // Set here and when the service call throws, so a row left empty says why.
                         row.Cells["chObjectName"].ToolTipText = @"Unable to declinate object translation.";
                     }
 
