@@ -245,10 +245,9 @@ namespace LORDATIA.Shared
                 // Package names are refreshed before serializing so the project file lists the
                 // packages saved after it.
                 project.UpdatePackageNames();
-                Stream stream = File.Create(filename);
-
-                xmlSerializer.Serialize(stream, project);
-                stream.Close();
+                // The stream is closed also when Serialize throws.
+                using (Stream stream = File.Create(filename))
+                    xmlSerializer.Serialize(stream, project);
                 project.ProjectFile = new FileInfo(filename);
                 foreach (Package p in project.Packages)
                 {
