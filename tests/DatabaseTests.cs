@@ -229,18 +229,18 @@ namespace LORDATIA.Tests
             }
         }
 
-        [Fact]
-        public void ConfigConnectionWithADatabaseLoadsAndOpensOnIt()
+        /// <summary>
+        /// Loads Database.config with these connections, runs the test, then puts the file back.
+        /// </summary>
+        private static void WithConnections(string connections, Action test)
         {
             string config = AppDomain.CurrentDomain.BaseDirectory + "/Database.config";
             string saved = File.ReadAllText(config);
             try
             {
-                File.WriteAllText(config, "<Connections><Connections><MyConnection><Name>withdb</Name><User>lordatia</User><Server>127.0.0.1</Server><Port>3306</Port><Password>lordatia</Password><Database>" + database + "</Database></MyConnection></Connections></Connections>");
+                File.WriteAllText(config, "<Connections><Connections>" + connections + "</Connections></Connections>");
                 TestHelper.AnsweringMessageBoxes(() => { ConnectionFactory.LoadConnectionsConfiguration(); return 0; });
-                Connection connection = ConnectionFactory.GetConnection("withdb");
-                Assert.Equal(new[] { "authors", "posts" }, connection.GetTables().Select(t => t.Name));
-                connection.Close();
+                test();
             }
             finally
             {
@@ -250,18 +250,25 @@ namespace LORDATIA.Tests
         }
 
         [Fact]
+        public void ConfigConnectionWithADatabaseLoadsAndOpensOnIt()
+        {
+            WithConnections("<MyConnection><Name>withdb</Name><User>lordatia</User><Server>127.0.0.1</Server><Port>3306</Port><Password>lordatia</Password><Database>" + database + "</Database></MyConnection>", () =>
+            {
+                Connection connection = ConnectionFactory.GetConnection("withdb");
+                Assert.Equal(new[] { "authors", "posts" }, connection.GetTables().Select(t => t.Name));
+                connection.Close();
+            });
+        }
+
+        [Fact]
         public void RefusedConnectionOffersTheListAgainOrReachesError()
         {
-            string config = AppDomain.CurrentDomain.BaseDirectory + "/Database.config";
-            string saved = File.ReadAllText(config);
             const string refused = "<MyConnection><Name>{0}</Name><User>lordatia</User><Server>127.0.0.1</Server><Port>1</Port><Password>x</Password></MyConnection>";
-            try
+            foreach (int count in new[] { 2, 1 })
             {
-                foreach (int count in new[] { 2, 1 })
+                var items = Enumerable.Range(1, count).Select(i => string.Format(refused, "down" + i));
+                WithConnections(string.Concat(items), () =>
                 {
-                    var items = Enumerable.Range(1, count).Select(i => string.Format(refused, "down" + i));
-                    File.WriteAllText(config, "<Connections><Connections>" + string.Concat(items) + "</Connections></Connections>");
-                    ConnectionFactory.LoadConnectionsConfiguration();
                     using (var dialog = new SelectTableForm())
                     {
                         dialog.Show();
@@ -274,12 +281,7 @@ namespace LORDATIA.Tests
                         Assert.Empty(TestHelper.Field<ComboBox>(control, "cmbDatabase").Items);
                         Assert.False(TestHelper.Field<Button>(dialog, "btnOK").Enabled);
                     }
-                }
-            }
-            finally
-            {
-                File.WriteAllText(config, saved);
-                ConnectionFactory.LoadConnectionsConfiguration();
+                });
             }
         }
     }
