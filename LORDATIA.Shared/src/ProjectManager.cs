@@ -63,7 +63,7 @@ namespace LORDATIA.Shared
             }
         }
 
-        public static void FireCustomerPackageLoad(Package p)
+        public static void FirePackageLoadedEvent(Package p)
         {
             if (PackageLoaded != null)
             {
@@ -215,7 +215,7 @@ namespace LORDATIA.Shared
             Package p = PackageManager.Open(filename);
             if (p != null)
             {
-                FireCustomerPackageLoad(p);
+                FirePackageLoadedEvent(p);
             }
             return p;
         }
@@ -238,7 +238,7 @@ namespace LORDATIA.Shared
         /// </summary>
         public static bool SaveToFile(Project project, string filename)
         {
-            bool all_saved = true;
+            bool allSaved = true;
 
             try
             {
@@ -252,17 +252,17 @@ namespace LORDATIA.Shared
                 foreach (Package p in project.Packages)
                 {
                     // Save comes first so a prior failure does not skip later packages.
-                    all_saved = PackageManager.Save(p, string.Format("{0}\\{1}.xml", project.ProjectFile.Directory.FullName, p.Name)) && all_saved;
+                    allSaved = PackageManager.Save(p, string.Format("{0}\\{1}.xml", project.ProjectFile.Directory.FullName, p.Name)) && allSaved;
                 }
 
                 onProjectSaved();
             }
             catch (Exception)
             {
-                all_saved = false;
+                allSaved = false;
             }
 
-            return all_saved;
+            return allSaved;
         }
 
 
