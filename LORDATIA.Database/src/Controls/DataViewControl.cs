@@ -136,15 +136,15 @@ namespace LORDATIA.Database.Controls
                 if (row.Cells.Count > 0)
                 {
                     DatabaseField item = source[row.Index];
-                    // A name containing a dot is treated as a virtual field; its first-column box
-                    // is cleared and locked.
+                    // A name containing a dot is treated as a virtual field; its "to model" box is
+                    // cleared and locked.
                     bool isNotVirtual = !item.Name.Contains(".");
 
                     // The row keeps the field id so a row can be matched to its field after
                     // sorting or editing.
                     row.Tag = item.FieldId;
-                    row.Cells[0].Value = isNotVirtual;
-                    row.Cells[0].ReadOnly = !isNotVirtual;
+                    row.Cells[clnToModel.Index].Value = isNotVirtual;
+                    row.Cells[clnToModel.Index].ReadOnly = !isNotVirtual;
                     // Every field starts in the view; the value is set, as Mono draws no NullValue.
                     row.Cells[clnToView.Index].Value = true;
                 }
@@ -186,7 +186,7 @@ namespace LORDATIA.Database.Controls
             {
             }
 
-            return DatabaseTable.LoadsTableFromControl((DatabaseTable)cmbTable.SelectedItem, fields);
+            return DatabaseTable.LoadTableFromControl((DatabaseTable)cmbTable.SelectedItem, fields);
         }
 
         private void DataViewControl_Paint(Object sender, PaintEventArgs e)

@@ -170,8 +170,7 @@ namespace LORDATIA.Database.Objects
         /// </summary>
         public static Connection CreateConnection<T>(string name, string user, string password, string server, string port, string description) where T : Connection
         {
-            var instance = Activator.CreateInstance(typeof(T), new object[] { name, user, password, server, port, description });
-            return (T)instance;
+            return (T)Activator.CreateInstance(typeof(T), new object[] { name, user, password, server, port, description });
         }
 
         protected Connection(string name, string user, string password, string server, string port, string description)

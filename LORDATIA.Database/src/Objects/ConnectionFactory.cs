@@ -72,8 +72,7 @@ namespace LORDATIA.Database.Objects
 
 		public static Connection GetConnection(string name)
 		{
-			Connection conn = connections.Connections.Find((arg) => arg.Name == name);
-			return conn;
+			return connections.Connections.Find((arg) => arg.Name == name);
 		}
 
 		public static bool SetConnection(string name, Connection conn)

@@ -167,7 +167,7 @@ namespace LORDATIA.Database.Objects
         /// Reloads the table, then keeps only the fields in fieldList: plain names go to the table,
         /// and "prefix.column" names go to the relation whose foreign key column gives that prefix.
         /// </summary>
-        public static DatabaseTable LoadsTableFromControl(DatabaseTable table, List<DatabaseField> fieldList)
+        public static DatabaseTable LoadTableFromControl(DatabaseTable table, List<DatabaseField> fieldList)
         {
             table.LoadFields();
             table.LoadReferences();

@@ -38,8 +38,7 @@ namespace LORDATIA.Database.Objects.Connections
 
 		public override string GetConnectionString()
 		{
-			var conn = string.Format("Server={0};Port={1};User Id={2};Password={3};Database={4};", this.server, this.port, this.user, this.password, this.database);
-			return conn;
+			return string.Format("Server={0};Port={1};User Id={2};Password={3};Database={4};", this.server, this.port, this.user, this.password, this.database);
 		}
 
 		public override void Close()
@@ -105,7 +104,7 @@ namespace LORDATIA.Database.Objects.Connections
 			// connection can still open.
 			if (string.IsNullOrEmpty(db))
 			{
-				this.database = "information_schema";
+				this.database = DefaultConnections.DefaultMySQLConnection.Database;
 			}
 			else
 			{
@@ -267,8 +266,8 @@ namespace LORDATIA.Database.Objects.Connections
 					);
 					// Column 2 is the local column's position, stored as ReferencedFieldIndex;
 					// column 3 is the referenced column's position.
-					table.ReferencedFieldIndex = (int)rdr.GetInt16(2);
-					table.InnerFieldIndex = (int)rdr.GetInt16(3);
+					table.ReferencedFieldIndex = rdr.GetInt16(2);
+					table.InnerFieldIndex = rdr.GetInt16(3);
 					tables.Add(table);
 				}
 			}
@@ -292,7 +291,7 @@ namespace LORDATIA.Database.Objects.Connections
 
 			// Only the last dotted part names the view: "shop.order" gives the view getOrder.
 			var split = table.Name.Split('.');
-			var viewName = split[table.Name.Split('.').Length - 1];
+			var viewName = split[split.Length - 1];
 			viewName = viewName.Substring(0, 1).ToUpper() + viewName.Remove(0,1);
 			var getter = "get" + viewName;
 			var columns = "";
@@ -329,7 +328,7 @@ namespace LORDATIA.Database.Objects.Connections
 					var fromTable = "";
 					// The join type is chosen from the referencing field's Nullable flag, which
 					// here holds IS_NULLABLE (true = NOT NULL).
-					var quiring = table.Fields[(int) relTable.ReferencedFieldIndex].Nullable ? "INNER" : "LEFT";
+					var joinType = table.Fields[(int) relTable.ReferencedFieldIndex].Nullable ? "INNER" : "LEFT";
 					foreach (string s in split1)
 					{
 						fromTable += "`" + s + "`.";
@@ -346,7 +345,7 @@ namespace LORDATIA.Database.Objects.Connections
 									  tableAlias,
 									  toColumn,
 									  fromColumn,
-									  quiring);
+									  joinType);
 				}
 			}
 

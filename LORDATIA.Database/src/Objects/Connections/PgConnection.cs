@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using Npgsql;
-using MySql.Data.MySqlClient;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 using LORDATIA.Shared.Helpers;
@@ -55,8 +54,7 @@ namespace LORDATIA.Database.Objects.Connections
         }
         public override string GetConnectionString()
         {
-            string conn = string.Format("Server={0};Port={1};User Id={2};Password={3};Database={4};", server, port, user, password, database);
-            return conn;
+            return string.Format("Server={0};Port={1};User Id={2};Password={3};Database={4};", server, port, user, password, database);
         }
 
 
@@ -132,7 +130,7 @@ namespace LORDATIA.Database.Objects.Connections
             {
                 // An empty name selects "template1", so the server can still be queried, for
                 // example to list its databases.
-                database = "template1";
+                database = DefaultConnections.DefaultPgSQLConnection.Database;
             }
             else
             {
@@ -373,7 +371,7 @@ namespace LORDATIA.Database.Objects.Connections
             var tableFields = new List<DatabaseField>(table.GetAllFields());
 
             var viewNameSplitted = table.Name.Split('.');
-            string viewName = viewNameSplitted[table.Name.Split('.').Length-1];
+            string viewName = viewNameSplitted[viewNameSplitted.Length-1];
             viewName = viewName.Substring(0, 1).ToUpper() + viewName.Remove(0, 1);
             string view = "get" + viewName;
             string fields = "";
