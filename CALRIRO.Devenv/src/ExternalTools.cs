@@ -10,7 +10,7 @@ namespace CALRIRO.Devenv
     public static class ExternalTools
     {
         /// <summary>
-        /// Runs the Synero Generaor with the provided package
+        /// Runs the Synero Generator with the provided package
         /// </summary>
         /// <param name="package">package</param>
         public static void RunSyneroGenerator(Package package)

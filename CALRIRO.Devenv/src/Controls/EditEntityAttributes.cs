@@ -159,13 +159,12 @@ namespace CALRIRO.Devenv.Controls
 
         private void dgvAttributes_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
         {
-            // Column 0 is FieldName, by the designer's column order. An empty name only shows an
-            // error icon; the edit is not cancelled, so the empty value is still committed.
-            if (e.ColumnIndex == 0)
+            // An empty name only shows an error icon; the edit is not cancelled, so the empty value
+            // is still committed.
+            if (e.ColumnIndex == FieldName.Index)
             {
-                // first column
-                var newInteger = e.FormattedValue.ToString();
-                if (string.IsNullOrEmpty(newInteger))
+                var newName = e.FormattedValue.ToString();
+                if (string.IsNullOrEmpty(newName))
                 {
                     dgvAttributes[e.ColumnIndex, e.RowIndex]
                         .ErrorText = "Value cannot be null";
@@ -216,14 +215,14 @@ namespace CALRIRO.Devenv.Controls
                                          DbName = "page",
                                          Addable = false,
                                          Updatable = false,
-                                         DefaultValue = 0.ToString(),
+                                         DefaultValue = "0",
                                          FieldType = EFieldType.TYPE_INTEGER,
                                          SearchType = ESearchType.SEARCHTYPE_EQUALS
                                      };
             var pageSize = new Attribute {
                                              Name = "pageSize",
                                              DbName = "pageSize",
-                                             DefaultValue = 25.ToString(),
+                                             DefaultValue = "25",
                                              FieldType = EFieldType.TYPE_INTEGER,
                                              Addable = false,
                                              Updatable = false,

@@ -97,7 +97,7 @@ namespace CALRIRO.Devenv.Controls
             m_editSyneroEntity = new EditSyneroEntity()
             {
                 Dock = DockStyle.Fill,
-                Name = "editEntityModel"
+                Name = "editSyneroEntity"
             };
 
             // Unsubscribing first keeps one handler per control even if the template page is
@@ -117,8 +117,7 @@ namespace CALRIRO.Devenv.Controls
             // the same name updates its template.
             if (m_entity.Name == entity.Name)
             {
-                SyneroEntity ee = SyneroEntityManager.GetSyneroEntityByName(entity);
-                m_editSyneroEntity.SyneroEntity = ee;
+                m_editSyneroEntity.SyneroEntity = SyneroEntityManager.GetSyneroEntityByName(entity);
             }
         }
 

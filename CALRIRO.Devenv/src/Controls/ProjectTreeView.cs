@@ -434,17 +434,17 @@ namespace CALRIRO.Devenv.Controls
 
                     // Packages are matched by exact, case-sensitive name. A file whose package
                     // name already exists is ignored without any message.
-                    bool founded = false;
+                    bool found = false;
                     foreach (Package package in ProjectManager.CurrentProject.Packages)
                     {
                         if (string.Equals(pack.Name, package.Name))
                         {
-                            founded = true;
+                            found = true;
                             break;
                         }
                     }
 
-                    if (!founded)
+                    if (!found)
                     {
                         ProjectManager.CurrentProject.Packages.Add(pack);
                         Draw();
