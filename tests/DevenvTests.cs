@@ -118,7 +118,7 @@ namespace LORDATIA.Tests
             Workspace.OpenEntityTab("template");
             var template = TestHelper.Field<EditSyneroEntity>(Workspace.SelectedTab.Controls[0], "m_editSyneroEntity");
             var attributes = TestHelper.Field<DataGridView>(TestHelper.Field<EditSyneroTemplateAttributes>(template, "templateAttributes"), "dgvTemplateAttributes");
-            var search = TestHelper.Field<DataGridView>(TestHelper.Field<EditSyneroTemplateAttributes>(template, "searchMode"), "dgvTemplateAttributes");
+            var search = TestHelper.Field<DataGridView>(TestHelper.Field<EditSyneroTemplateAttributes>(template, "searchAttributes"), "dgvTemplateAttributes");
             attributes.Focus();
             attributes.CurrentCell = attributes.Rows[attributes.NewRowIndex].Cells[0];
             search.Focus();

@@ -125,8 +125,8 @@ namespace Synero.Generator
             try
             {
                 // The stream is closed also when Serialize throws.
-                using (Stream fileSTream = File.Create(filename))
-                    xmlSerializer.Serialize(fileSTream, package);
+                using (Stream fileStream = File.Create(filename))
+                    xmlSerializer.Serialize(fileStream, package);
             }
             catch (Exception ex)
             {
@@ -217,7 +217,7 @@ namespace Synero.Generator
         }
 
         /// <summary>
-        /// Überschreibt das SyneroEntity Objekt im Caches
+        /// Replaces the SyneroEntity object in the cache
         /// </summary>
         /// <param name="entity">SyneroEntity</param>
         public static void UpdateSyneroEntity(SyneroEntity entity)

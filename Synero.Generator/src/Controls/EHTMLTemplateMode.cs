@@ -1,9 +1,3 @@
-using System.Data.SqlTypes;
-using System.Windows.Forms;
-using Synero.Generator.Model;
-using LORDATIA.Shared.Model;
-
-
 namespace Synero.Generator.Controls
 {
     /// <summary>

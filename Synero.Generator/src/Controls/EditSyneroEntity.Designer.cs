@@ -25,7 +25,7 @@ namespace Synero.Generator.Controls {
 		private void InitializeComponent() {
 			this.tlpMain = new System.Windows.Forms.TableLayoutPanel();
 			this.templateAttributes = new Synero.Generator.Controls.EditSyneroTemplateAttributes();
-			this.searchMode = new Synero.Generator.Controls.EditSyneroTemplateAttributes();
+			this.searchAttributes = new Synero.Generator.Controls.EditSyneroTemplateAttributes();
 			this.gbSettings = new System.Windows.Forms.GroupBox();
 			this.txtCacheTime = new System.Windows.Forms.TextBox();
 			this.lblCacheTime = new System.Windows.Forms.Label();
@@ -42,7 +42,7 @@ namespace Synero.Generator.Controls {
 			this.tlpMain.ColumnCount = 1;
 			this.tlpMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
 			this.tlpMain.Controls.Add(this.templateAttributes, 0, 1);
-			this.tlpMain.Controls.Add(this.searchMode, 0, 2);
+			this.tlpMain.Controls.Add(this.searchAttributes, 0, 2);
 			this.tlpMain.Controls.Add(this.gbSettings, 0, 0);
 			this.tlpMain.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.tlpMain.Location = new System.Drawing.Point(0, 0);
@@ -64,15 +64,15 @@ namespace Synero.Generator.Controls {
 			this.templateAttributes.Size = new System.Drawing.Size(866, 286);
 			this.templateAttributes.TabIndex = 0;
 			// 
-			// searchMode
+			// searchAttributes
 			// 
-			this.searchMode.Attributes = null;
-			this.searchMode.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.searchMode.Location = new System.Drawing.Point(3, 388);
-			this.searchMode.Mode = Synero.Generator.Controls.EHTMLTemplateMode.Search;
-			this.searchMode.Name = "searchMode";
-			this.searchMode.Size = new System.Drawing.Size(866, 146);
-			this.searchMode.TabIndex = 1;
+			this.searchAttributes.Attributes = null;
+			this.searchAttributes.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.searchAttributes.Location = new System.Drawing.Point(3, 388);
+			this.searchAttributes.Mode = Synero.Generator.Controls.EHTMLTemplateMode.Search;
+			this.searchAttributes.Name = "searchAttributes";
+			this.searchAttributes.Size = new System.Drawing.Size(866, 146);
+			this.searchAttributes.TabIndex = 1;
 			// 
 			// gbSettings
 			// 
@@ -155,7 +155,7 @@ namespace Synero.Generator.Controls {
 
 		private System.Windows.Forms.TableLayoutPanel tlpMain;
 		private EditSyneroTemplateAttributes templateAttributes;
-		private EditSyneroTemplateAttributes searchMode;
+		private EditSyneroTemplateAttributes searchAttributes;
         private System.Windows.Forms.GroupBox gbSettings;
         private System.Windows.Forms.TextBox txtCacheTime;
         private System.Windows.Forms.Label lblCacheTime;

@@ -24,7 +24,7 @@ namespace Synero.Generator.Controls {
         public void EndEdit() {
             // Both grids commit pending cell edits before get hands their lists on.
             templateAttributes.EndEdit();
-            searchMode.EndEdit();
+            searchAttributes.EndEdit();
         }
 
         private SyneroEntity get() {
@@ -32,21 +32,20 @@ namespace Synero.Generator.Controls {
             // A non-numeric or empty cache time fails TryParse and becomes 0, with no error shown.
             int.TryParse( txtCacheTime.Text, out time );
 
-            SyneroEntity ee = new SyneroEntity() {
+            return new SyneroEntity() {
                 CacheTime = time,
                 TerminalPath = txtTerminalPath.Text,
                 Attributes = templateAttributes.Attributes,
-                Search = searchMode.Attributes,
+                Search = searchAttributes.Attributes,
                 Name = m_syneroEntity.Name,
                 Entity = m_syneroEntity.Entity,
                 CacheDependencies = txtCacheDependencies.Text
             };
-            return ee;
         }
 
         private void draw() {
             SuspendLayout();
-            searchMode.Attributes = m_syneroEntity.Search;
+            searchAttributes.Attributes = m_syneroEntity.Search;
             templateAttributes.Attributes = m_syneroEntity.Attributes;
             txtCacheTime.Text = m_syneroEntity.CacheTime.ToString();
             txtTerminalPath.Text = m_syneroEntity.TerminalPath;

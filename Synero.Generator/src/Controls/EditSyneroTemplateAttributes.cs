@@ -59,11 +59,8 @@ namespace Synero.Generator.Controls
 		/// </summary>
 		private void setDataBindings()
 		{
-			Model.TemplateAttribute attr;
-
 			ControlType.DataSource = Enum.GetValues( typeof( Model.EHTMLControlType ) );
 			ControlType.ValueType = typeof( Model.EHTMLControlType );
-			attr = new Model.TemplateAttribute();
 			FieldName.DataPropertyName = "Name";
 			TitleKey.DataPropertyName = "TitleKey";
 			TitleValue.DataPropertyName = "TitleValue";
@@ -128,12 +125,12 @@ namespace Synero.Generator.Controls
 		#region Event Handlers
 
 		/// <summary>
-		/// Only the first column (FieldName) is checked; an empty name sets the cell's error icon
+		/// Only the FieldName column is checked; an empty name sets the cell's error icon
 		/// but does not cancel the edit.
 		/// </summary>
 		private void dgvTemplateAttributes_CellValidating( object sender, DataGridViewCellValidatingEventArgs e )
 		{
-			if( e.ColumnIndex == 0 )
+			if( e.ColumnIndex == FieldName.Index )
 			{
 				string newVal = e.FormattedValue.ToString();
 
@@ -180,7 +177,7 @@ namespace Synero.Generator.Controls
 
 				if( DialogResult.OK == control.ShowDialog() )
 				{
-					( dgvTemplateAttributes.Rows[ e.RowIndex ].DataBoundItem as Model.TemplateAttribute ).Parameters = control.GetParameters();
+					attribute.Parameters = control.GetParameters();
 
 					// Invalidate row, so that new value will be properly displayed
 					dgvTemplateAttributes.InvalidateRow( e.RowIndex );

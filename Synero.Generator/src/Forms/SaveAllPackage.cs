@@ -226,12 +226,12 @@ namespace Synero.Generator.Forms
         }   
 
         /// <summary>
-        /// artifect ends up as the package directory of the last file the user agreed to write.
+        /// packageDirectory ends up as the package directory of the last file the user agreed to write.
         /// actions.xml is written only if at least one such file exists and its node is checked.
         /// </summary>
         public void SaveContainers()
         {
-            string artifect = "";
+            string packageDirectory = "";
             var containers = generateContainerList();
            
             foreach (var codeContainer in containers)
@@ -246,22 +246,22 @@ namespace Synero.Generator.Forms
                         MessageBox.Show(string.Format("Couldn't save file {0}", codeContainer.FileName), codeContainer.FileName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     // Set even when Save failed, so a failed write still enables actions.xml.
-                    artifect = codeContainer.PackageDirectory;
+                    packageDirectory = codeContainer.PackageDirectory;
                 }
             }
 
-            if (!string.IsNullOrEmpty(artifect) && trFiles.Nodes["root"].Nodes["actions"].Checked)
+            if (!string.IsNullOrEmpty(packageDirectory) && trFiles.Nodes["root"].Nodes["actions"].Checked)
             {
-                // For example, a TargetDirectory of C:\site\web and an artifect of news give
+                // For example, a TargetDirectory of C:\site\web and a packageDirectory of news give
                 // C:\site\web\lib\news\news.xml.
-                string actionsPath = string.Format("{0}\\lib\\{1}\\{1}.xml", TargetDirectory, artifect);
+                string actionsPath = string.Format("{0}\\lib\\{1}\\{1}.xml", TargetDirectory, packageDirectory);
                 bool doSave = true;               
                     
                 if (!cbRewrite.Checked && File.Exists(actionsPath))
                 {
-                    DialogResult erg = MessageBox.Show(artifect + ".xml Already exists, rewrite?", "", MessageBoxButtons.OKCancel);
+                    DialogResult answer = MessageBox.Show(packageDirectory + ".xml Already exists, rewrite?", "", MessageBoxButtons.OKCancel);
 
-                    doSave = erg == DialogResult.OK;
+                    doSave = answer == DialogResult.OK;
                     
                 }
                 if (doSave)
@@ -282,15 +282,15 @@ namespace Synero.Generator.Forms
             CheckedCount = 0;
             foreach (var codeContainer in m_containers)
             {
-                bool is_checked = false;
+                bool isChecked = false;
                 if (trFiles.Nodes["root"].Nodes[codeContainer.Entity.Name].Nodes[codeContainer.FileName]!=null)
                 {
                     if (codeContainer.CodeType == ECodeType.Class || codeContainer.CodeType == ECodeType.Factory)
                     {
-                        is_checked = true;
+                        isChecked = true;
                         CheckedCount++;
                     }
-                    trFiles.Nodes["root"].Nodes[codeContainer.Entity.Name].Nodes[codeContainer.FileName].Checked = is_checked;
+                    trFiles.Nodes["root"].Nodes[codeContainer.Entity.Name].Nodes[codeContainer.FileName].Checked = isChecked;
                 }
             }
             lblFiles.Text = "Total Files: " + CheckedCount;

@@ -32,10 +32,7 @@ namespace Synero.Generator.Generators
                 var myself = new FileInfo(Assembly.GetExecutingAssembly().Location);
                 var folder = new DirectoryInfo(myself.Directory + @"\Templates");
 
-                var directories = folder.GetDirectories();
-                var list = directories.Select(x => x.Name).ToList();
-
-                return list;
+                return folder.GetDirectories().Select(x => x.Name).ToList();
             }
             catch (Exception)
             {
@@ -54,7 +51,7 @@ namespace Synero.Generator.Generators
             var myself = new FileInfo(Assembly.GetExecutingAssembly().Location);
             var templatePath = String.Format(@"{0}\Templates\{1}\{2}", myself.DirectoryName, m_version, template);
             string code;
-            var success = T4TemplateProcessor.ProcessTemplate(m_syneroEntity, templatePath, myself.DirectoryName, out code);
+            T4TemplateProcessor.ProcessTemplate(m_syneroEntity, templatePath, myself.DirectoryName, out code);
 
             return code ?? "";
         }

@@ -185,8 +185,7 @@ namespace Synero.Generator.Helpers {
             if(e == null) {
                 return false;
             }
-            int count = e.Attributes.Count( en => en.Name == "title" );
-            return count > 0;
+            return e.Attributes.Count( en => en.Name == "title" ) > 0;
         }
 
         /// <summary>

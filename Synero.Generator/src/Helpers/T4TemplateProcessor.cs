@@ -54,9 +54,7 @@ namespace Synero.Generator.Helpers
             try
             {
                 var input = File.ReadAllText(templateFile);
-                var output = engine.ProcessTemplate(input, host);
-
-                code = output;
+                code = engine.ProcessTemplate(input, host);
             }
             finally
             {

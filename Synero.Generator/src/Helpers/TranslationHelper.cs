@@ -39,7 +39,7 @@ namespace Synero.Generator.Helpers
             try
             {
                 FileInfo assemblyInfo = new FileInfo(Assembly.GetExecutingAssembly().Location);
-                string translationFile = assemblyInfo.DirectoryName + "\\Translations.xml";
+                string translationFile = assemblyInfo.DirectoryName + "\\" + TranslationConstants.File;
                 if (File.Exists(translationFile))
                 {
                     doc.Load(translationFile);
@@ -61,14 +61,14 @@ namespace Synero.Generator.Helpers
 
         static void processTranslations(XmlDocument doc)
         {
-            XmlNodeList languages = doc.GetElementsByTagName("language");
+            XmlNodeList languages = doc.GetElementsByTagName(TranslationConstants.XML.Language);
             foreach (XmlNode language in languages)
             {
                 bool isDefault = false;
-                if (language.Attributes["default"] != null)
+                if (language.Attributes[TranslationConstants.XML.Default] != null)
                 {
                     // A missing or unparsable "default" attribute counts as false.
-                    bool.TryParse(language.Attributes["default"].Value, out isDefault);
+                    bool.TryParse(language.Attributes[TranslationConstants.XML.Default].Value, out isDefault);
                 }
 
                 if (isDefault)
@@ -77,10 +77,10 @@ namespace Synero.Generator.Helpers
                     // such as text and comments, whose Attributes is null, are skipped.
                     foreach (XmlNode node in language.ChildNodes)
                     {
-                        if (node.Attributes != null && node.Attributes["key"] != null && node.Attributes["value"] != null)
+                        if (node.Attributes != null && node.Attributes[TranslationConstants.XML.Key] != null && node.Attributes[TranslationConstants.XML.Value] != null)
                         {
-                            string key = node.Attributes["key"].Value;
-                            string val = node.Attributes["value"].Value;
+                            string key = node.Attributes[TranslationConstants.XML.Key].Value;
+                            string val = node.Attributes[TranslationConstants.XML.Value].Value;
 
                             // First occurrence wins; later duplicate keys are ignored.
                             if (!Translations.ContainsKey(key))

@@ -34,8 +34,7 @@ namespace Synero.Generator.Model
         /// </summary>
         public static bool ContainsKey(List<AttributeParameter> parameters, string key)
         {
-            var lst = parameters.Count(a => a.Key == key);
-            return lst > 0;
+            return parameters.Count(a => a.Key == key) > 0;
         }
 
         /// <summary>

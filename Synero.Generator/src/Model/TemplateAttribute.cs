@@ -52,7 +52,7 @@ namespace Synero.Generator.Model
 
         public TemplateAttribute()
         {
-            Type = EHTMLControlType.HTML_INPUT;
+            Type = TemplateAttributeConstants.Defaults.Type;
             Parameters = new List<AttributeParameter>();
             ParametersBridge = new NameValueCollection();
         }
