@@ -114,8 +114,7 @@ namespace Synero.LanguageEditor.Factories
 
             // Keeps only words whose code falls under the given group; the result is a new
             // dictionary, while an empty code returns the live map itself.
-            Dictionary<string, WordTranslation> result = m_words.Values.Where(w => WordGroupFactory.IsDescendant(code, w.Code)).ToDictionary(w => w.Code);
-            return result;
+            return m_words.Values.Where(w => WordGroupFactory.IsDescendant(code, w.Code)).ToDictionary(w => w.Code);
         }
 
         /// <summary>

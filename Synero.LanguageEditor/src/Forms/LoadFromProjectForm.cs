@@ -22,7 +22,7 @@ namespace Synero.LanguageEditor.Forms
         private DataGridView dgvWords;
         private Button btnLoadDeclination;
         private ComboBox cmbLanguage;
-        private Label txtLanguageCode;
+        private Label lblLanguageCode;
         private Button btnOk;
         private Button btnCancel;
         private DataGridViewTextBoxColumn chObjectName;
@@ -52,7 +52,7 @@ namespace Synero.LanguageEditor.Forms
             this.dgvWords = new DataGridView();
             this.btnLoadDeclination = new Button();
             this.cmbLanguage = new ComboBox();
-            this.txtLanguageCode = new Label();
+            this.lblLanguageCode = new Label();
             this.btnOk = new Button();
             this.btnCancel = new Button();
             this.chObjectName = new DataGridViewTextBoxColumn();
@@ -106,15 +106,15 @@ namespace Synero.LanguageEditor.Forms
             this.cmbLanguage.TabIndex = 3;
             this.cmbLanguage.SelectedIndexChanged += new EventHandler(this.cmbLanguage_SelectedIndexChanged);
             // 
-            // txtLanguageCode
+            // lblLanguageCode
             // 
-            this.txtLanguageCode.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            this.txtLanguageCode.AutoSize = true;
-            this.txtLanguageCode.Location = new Point(10, 420);
-            this.txtLanguageCode.Name = "txtLanguageCode";
-            this.txtLanguageCode.Size = new Size(82, 13);
-            this.txtLanguageCode.TabIndex = 4;
-            this.txtLanguageCode.Text = "Language code";
+            this.lblLanguageCode.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            this.lblLanguageCode.AutoSize = true;
+            this.lblLanguageCode.Location = new Point(10, 420);
+            this.lblLanguageCode.Name = "lblLanguageCode";
+            this.lblLanguageCode.Size = new Size(82, 13);
+            this.lblLanguageCode.TabIndex = 4;
+            this.lblLanguageCode.Text = "Language code";
             // 
             // btnOk
             // 
@@ -194,7 +194,7 @@ namespace Synero.LanguageEditor.Forms
             this.ClientSize = new Size(717, 478);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnOk);
-            this.Controls.Add(this.txtLanguageCode);
+            this.Controls.Add(this.lblLanguageCode);
             this.Controls.Add(this.cmbLanguage);
             this.Controls.Add(this.btnLoadDeclination);
             this.Controls.Add(this.dgvWords);
@@ -257,7 +257,7 @@ namespace Synero.LanguageEditor.Forms
                     {
                         // Any missing form pre-ticks "Regenerate headers", so objects new to this
                         // language get derived titles by default.
-                        rowValues[6] = true;
+                        rowValues[chRegenerate.Index] = true;
                     }
                 }
                 dgvWords.Rows.Add(rowValues);

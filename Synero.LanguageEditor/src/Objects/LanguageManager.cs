@@ -120,8 +120,7 @@ namespace Synero.LanguageEditor.Objects
         {
             if (!string.IsNullOrEmpty(m_directory))
             {
-                bool success = LanguageFactory.Save(m_directory);
-                return success;
+                return LanguageFactory.Save(m_directory);
             }
             return false;
         }
